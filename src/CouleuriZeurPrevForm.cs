@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.ComponentModel;
 using System.Windows.Forms;
-using UtilityLibrary;
 using UtilityLibrary.WinControls;
 
 namespace Gfx2

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using QuartzTypeLib;
 using System.Drawing.Imaging;
-using UtilityLibrary;
 using System.Drawing.Drawing2D;
-using MenuImage;
 
 namespace Gfx2
 {

@@ -258,6 +258,7 @@ namespace Gfx2
 		/// </summary>
 		public void setMainImageCreated (bool b)
 		{
+		  mainImageCreated = b ;
 		  // Undo and redo stay off in both branches until the first change goes through
 		  // setImageCourante.
 		  if (b) {

@@ -57,6 +57,8 @@ namespace Gfx2 {
 		
 		protected int zoom;
 		protected bool stayCool;
+
+		public void setImage(Bitmap b) { throw new NotImplementedException("Image window tools: selection, colour picking, magnifier, analysis, history, resize"); }
 		
 		public HistogrammeForm(GfxMainForm p) {
 			InitializeComponent();

@@ -13,6 +13,8 @@ namespace Gfx2
 		protected Point		mousePosOld;				//Previous mouse position
 		protected Point		mousePosCur;				//Current mouse position
 
+		public RGBLayers(Point p, Size s) { throw new System.NotImplementedException("Filters: Effets > Artistiques"); }
+
 		/*function getRGBLocation: returns the location of the layers defined by the user in the image space*/
 		public Point[] getRGBLocation()
 		{

@@ -61,6 +61,8 @@ namespace Gfx2
 		/// </summary>
 		bool dontChange = false;
 
+		public ReDimForm(GfxMainForm g, Size s) { throw new NotImplementedException("Image window tools: selection, colour picking, magnifier, analysis, history, resize"); }
+
 		protected override void Dispose (bool disposing )
 		{
 			if (disposing)

@@ -1,0 +1,238 @@
+// Temporary: each class or member here stands with the signature its caller uses until the
+// issue named in its exception writes it; none is left once those issues close.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Gfx2
+{
+	public class FiltreAdaptateur : Filtre
+	{
+		public FiltreAdaptateur(Color refColor, Color newColor, bool invert, bool rouge, bool vert, bool bleu) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class FiltreNegativeColors : Filtre
+	{
+		public FiltreNegativeColors() { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+	}
+	public class FiltreSwitchMode : Filtre
+	{
+		public FiltreSwitchMode() { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+	}
+	public class FiltreSobel : Filtre
+	{
+		public FiltreSobel(int ks, int seuil, int compo, int epaisseur, int alpha, bool[] options, Color[] couleurs) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class FiltreContraste : Filtre
+	{
+		public FiltreContraste(int mid, int force, int dispo, int satMode, bool invert, bool r, bool g, bool b) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class FiltreColorizer : Filtre
+	{
+		public FiltreColorizer(int force, int boost) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class FiltreCrazyTV : Filtre
+	{
+		public FiltreCrazyTV(int bruit, int deformation, int force, bool colorTV) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+	}
+	public class FiltreCurb : Filtre
+	{
+		public FiltreCurb(int r, int g, int b, bool invert) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+	}
+	public class FiltreCustom : Filtre
+	{
+		public FiltreCustom(int kernelSide, double division, int[] rgb, int[] kernel) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class FiltreFishEye : Filtre
+	{
+		public FiltreFishEye(Point centre, int force) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+	}
+	public class FiltreFlou : Filtre
+	{
+		public FiltreFlou(int kernelSide, int flouType, int lumi, int[] rgb) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class FiltreFluide : Filtre
+	{
+		public FiltreFluide(double hVal, double vVal, int hFunc, int vFunc, bool horizontal, bool vertical) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+	}
+	public class FiltreFractaLiner : Filtre
+	{
+		public FiltreFractaLiner(int compo, int mode, int seuil, int limit, int complex, int alpha, bool fond, Color fondColor) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+	}
+	public class FiltreSmartLiner : Filtre
+	{
+		public FiltreSmartLiner(int force, int method, int limit, int alpha, int limitOption, bool fond, Color fondColor) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+	}
+	public class FiltreGradLiner : Filtre
+	{
+		public FiltreGradLiner(int compo, int density, int limit, int alpha, int dispo, bool fond, Color fondColor) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public static void cleanAllUp() { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+	}
+	public class FiltreGradMap : Filtre
+	{
+		public FiltreGradMap(int compo, int level, int lumi, int alpha, Color fond, Color h, Color v) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public static void CleanAllUp() { throw new NotImplementedException("Filters: Effets > Autres"); }
+	}
+	public class FiltreGradSimplex : Filtre
+	{
+		public FiltreGradSimplex(int detail, int compo, int force, int[] seuils, bool b) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+	}
+	public class FiltreMultiLayer : Filtre
+	{
+		public FiltreMultiLayer(int nbLayer, int[] longueurs, int[] epaisseurs, int[] alphas, int[] c1Dir, int[] c2Dir, int[] c3Dir) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public static void forgetAll() { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+	}
+	public class FiltreImpressionniste : Filtre
+	{
+		public FiltreImpressionniste(int longueur, int epaisseur, int[] directions, bool b) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public void setNewParameters(int longueur, int epaisseur, int[] directions, bool b) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public void cleanTabs() { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+	}
+	public class FiltrePinch : Filtre
+	{
+		public FiltrePinch(Point centre, int force) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+	}
+	public class FiltreTrait : Filtre
+	{
+		public FiltreTrait(float longueur, int seuil, int zone, int alpha, bool anarco) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public static void cleanGradInfo() { throw new NotImplementedException("Filters: Effets > Autres"); }
+	}
+	public class FiltreRGBSplitter : Filtre
+	{
+		public FiltreRGBSplitter(int[] boostVals, Point[] locations) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+	}
+	public class FiltreRatio : Filtre
+	{
+		public FiltreRatio(float r, float g, float b) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class FiltreSimplex : Filtre
+	{
+		public FiltreSimplex(int detail, int compo, int[] seuils, bool progressif, bool rand) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public static void eraseRandTab() { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class FiltreSkeleton : Filtre
+	{
+		public FiltreSkeleton(int seuil, bool invert, int compo, int epaisseur, Color[] couleurs, bool vertical, bool horizontal) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+	}
+	public class FiltreTouche : Filtre
+	{
+		public FiltreTouche(Bitmap touche, int dim, int tex) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public static void cleanAllUp() { throw new NotImplementedException("Filters: Effets > Autres"); }
+	}
+	public class FiltreContourMix : Filtre
+	{
+		public FiltreContourMix(int compo, int seuil, int epaisseur, bool invert, Color fond) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
+	}
+	public class FiltreWarp : Filtre
+	{
+		public FiltreWarp(int force, int iteration, Bitmap texture) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+	}
+	public class FiltrePalier : Filtre
+	{
+		public FiltrePalier(int compo, int seuil, int alpha, bool invert, Color color, bool fond, Color fondColor) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class TexturePrevForm : GfxPreviewForm
+	{
+		public TexturePrevForm() { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class DegradePrevForm : GfxPreviewForm
+	{
+		public DegradePrevForm() { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
+	}
+	public class SplinerPrevForm : GfxPreviewForm
+	{
+		public SplinerPrevForm() { throw new NotImplementedException("Filters: Effets > Artistiques"); }
+	}
+	public class GfxLoupeForm : Form
+	{
+		public GfxLoupeForm() { throw new NotImplementedException("Image window tools: selection, colour picking, magnifier, analysis, history, resize"); }
+		public void updateCoords(int x, int y) { throw new NotImplementedException("Image window tools: selection, colour picking, magnifier, analysis, history, resize"); }
+		public void updateMatrix(Color[] col) { throw new NotImplementedException("Image window tools: selection, colour picking, magnifier, analysis, history, resize"); }
+	}
+	public class KernelForm : Form
+	{
+		public int kernelDim;
+		public double divVal;
+		public CustomPrevForm parentForm;
+		public KernelForm(CustomPrevForm p) { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
+		public int[] getCurKernelVal() { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
+		public void doCoeffChange(int coeff, int operation, int choix, int index, int[] niveaux) { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
+		public void saveKernel(string fileName) { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
+	}
+	public partial class FishEyePrevForm
+	{
+		public FishEyePrevForm(Bitmap b) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		private void centerPicBox_MouseDown(object sender, MouseEventArgs e) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		private void centerPicBox_MouseMove(object sender, MouseEventArgs e) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+	}
+	public partial class PinchPrevForm
+	{
+		public PinchPrevForm(Bitmap b) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		private void centerPicBox_MouseDown(object sender, MouseEventArgs e) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+		private void centerPicBox_MouseMove(object sender, MouseEventArgs e) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
+	}
+	public partial class PatchWorkPrevForm
+	{
+		private void maxBar_Scroll(object sender, EventArgs e) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		private void minBar_Scroll(object sender, EventArgs e) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		private void maxUpDown_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException("Filters: Effets > Autres"); }
+		private void minUpDown_ValueChanged(object sender, EventArgs e) { throw new NotImplementedException("Filters: Effets > Autres"); }
+	}
+}

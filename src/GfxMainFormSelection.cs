@@ -1,0 +1,23 @@
+using System;
+using System.Drawing;
+
+namespace Gfx2
+{
+	public partial class GfxMainForm
+	{
+		/// <summary>
+		/// Remet la sélection à zéro : plus d'outil, plus de zone, plus rien de dessiné sur l'image.
+		/// </summary>
+		public void initSelection()
+		{
+			SelectionOn = false;
+			SelectionBitmap = null;
+			SelectionColors = null;
+			GfxSelectionToolsForm.CurrentTool = -1;
+			if (mainImage != null)
+			{
+				mainImage.cleanUp();
+			}
+		}
+	}
+}

@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// Les fenêtres de Windows Forms partagent un seul fil : les tests passent l'un après l'autre.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Gfx2.Tests
+{
+	/// <summary>
+	/// Ce que les tests font comme l'utilisateur : le programme installé, une image ouverte, les
+	/// clics sur les menus et les boutons (les gestionnaires sont privés, on les atteint par
+	/// réflexion).
+	/// </summary>
+	public static class Outils
+	{
+		const BindingFlags TOUT = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+		/// <summary>
+		/// Le programme installé comme le fait gfx.sh : la clé HKLM\SOFTWARE\Gfx dans un registre
+		/// de Mono propre aux tests.
+		/// </summary>
+		static Outils()
+		{
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "gfx-registre-" + Guid.NewGuid().ToString("N")));
+			Installer(true);
+			// Les sons d'un test sans installation se cherchent aussi là.
+			GfxMainForm.currentDirectory = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+		}
+
+		public static void Installer(bool installe)
+		{
+			if (installe)
+			{
+				Microsoft.Win32.RegistryKey cle = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("SOFTWARE\\Gfx");
+				cle.SetValue("BASEPATH", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "//");
+				cle.Close();
+			}
+			else
+			{
+				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE\\Gfx", false);
+			}
+		}
+
+		/// <summary>
+		/// L'élément de menu au bout du chemin de textes, depuis la barre de menus.
+		/// </summary>
+		public static MenuItem Menu(Form fenetre, params string[] chemin)
+		{
+			Menu m = fenetre.Menu;
+			foreach (string texte in chemin)
+			{
+				MenuItem trouve = null;
+				foreach (MenuItem i in m.MenuItems)
+					if (i.Text == texte) trouve = i;
+				Assert.True(trouve != null, "pas de menu " + texte);
+				m = trouve;
+			}
+			return (MenuItem)m;
+		}
+
+		public static object Champ(object o, string nom)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(nom, TOUT);
+				if (f != null) return f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, nom);
+		}
+
+		public static T Champ<T>(object o, string nom)
+		{
+			return (T)Champ(o, nom);
+		}
+
+		public static object Appeler(object o, string nom, params object[] args)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				foreach (MethodInfo m in t.GetMethods(TOUT))
+				{
+					if (m.Name == nom && m.GetParameters().Length == args.Length)
+					{
+						try { return m.Invoke(o, args); }
+						catch (TargetInvocationException e) { throw e.InnerException; }
+					}
+				}
+			}
+			throw new MissingMethodException(o.GetType().Name, nom);
+		}
+
+		/// <summary>
+		/// Clic sur un élément de menu ou un bouton de la fenêtre.
+		/// </summary>
+		public static void Cliquer(object fenetre, string gestionnaire)
+		{
+			Appeler(fenetre, gestionnaire, null, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// La fenêtre principale, comme Main la crée, installée dans le dossier des tests.
+		/// </summary>
+		public static GfxMainForm Demarrer()
+		{
+			GfxMainForm.SelectionOn = false;
+			GfxSelectionToolsForm.CurrentTool = -1;
+			GfxMainForm main = new GfxMainForm();
+			GfxMainForm.mainForm = main;
+			main.Show();
+			return main;
+		}
+
+		/// <summary>
+		/// Une image de test : un dégradé du rouge au bleu, du vert croissant vers la droite.
+		/// </summary>
+		public static Bitmap Image(int w, int h)
+		{
+			Bitmap b = new Bitmap(w, h);
+			for (int x = 0; x < w; x++)
+				for (int y = 0; y < h; y++)
+					b.SetPixel(x, y, Color.FromArgb(255 - 255 * y / h, 255 * x / w, 255 * y / h));
+			return b;
+		}
+
+		public static string Fichier(Bitmap b, string extension)
+		{
+			string chemin = Path.Combine(Path.GetTempPath(), "gfx" + Guid.NewGuid().ToString("N") + extension);
+			b.Save(chemin);
+			return chemin;
+		}
+
+		/// <summary>
+		/// Edition > Ouvrir, le fichier choisi dans la boîte de dialogue.
+		/// </summary>
+		public static void Ouvrir(GfxMainForm main, string chemin)
+		{
+			OpenFileDialog dlg = Champ<OpenFileDialog>(main, "openFileDialog1");
+			dlg.FileName = chemin;
+			Appeler(main, "openFileDialog1_FileOk", dlg, new CancelEventArgs());
+		}
+
+		public static GfxMainForm DemarrerAvecImage(int w, int h)
+		{
+			GfxMainForm main = Demarrer();
+			Ouvrir(main, Fichier(Image(w, h), ".bmp"));
+			return main;
+		}
+
+		/// <summary>
+		/// Fait une action qui ouvre des boîtes modales et referme celles du type donné quand elles
+		/// s'affichent ; rend les textes qu'elles montraient.
+		/// </summary>
+		public static List<string> FermerDialogues<T>(Action action) where T : Form
+		{
+			List<string> vus = new List<string>();
+			Timer t = new Timer();
+			t.Interval = 100;
+			t.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+				{
+					if (f is T && f.Visible)
+					{
+						string texte = "";
+						foreach (Control c in f.Controls) texte += c.Text + "\n";
+						vus.Add(texte);
+						f.Dispose();
+					}
+				}
+			};
+			t.Start();
+			try { action(); }
+			finally { t.Stop(); t.Dispose(); }
+			return vus;
+		}
+
+		static IEnumerable<Form> Cast(this FormCollection fc)
+		{
+			foreach (Form f in fc) yield return f;
+		}
+
+		public static Bitmap Affichee(GfxMainForm main)
+		{
+			return Champ<Bitmap>(main, "imageAffichee");
+		}
+
+		public static Bitmap Courante(GfxMainForm main)
+		{
+			return Champ<Bitmap>(main, "imageCourante");
+		}
+
+		/// <summary>
+		/// Vrai si les deux images ont les mêmes pixels.
+		/// </summary>
+		public static bool Identiques(Bitmap a, Bitmap b)
+		{
+			if (a.Width != b.Width || a.Height != b.Height) return false;
+			for (int x = 0; x < a.Width; x++)
+				for (int y = 0; y < a.Height; y++)
+					if (a.GetPixel(x, y).ToArgb() != b.GetPixel(x, y).ToArgb()) return false;
+			return true;
+		}
+	}
+}
