@@ -58,9 +58,10 @@ namespace Gfx2
 
 		protected void afficher()
 		{
-			imagePicBox.Image = image;
+			// Une copie en 32 bits : sous Mono, une image 24 bits (un jpeg ouvert) déjà montrée une
+			// fois ne se redessine plus.
+			imagePicBox.Image = new Bitmap(image);
 			imagePicBox.Size = new Size((int)(image.Width * zoomFactor), (int)(image.Height * zoomFactor));
-			imagePicBox.Invalidate();
 		}
 
 		/// <summary>
