@@ -6,12 +6,6 @@ using System.Windows.Forms;
 
 namespace Gfx2
 {
-	public class FiltreAdaptateur : Filtre
-	{
-		public FiltreAdaptateur(Color refColor, Color newColor, bool invert, bool rouge, bool vert, bool bleu) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-	}
 	public class FiltreNegativeColors : Filtre
 	{
 		public FiltreNegativeColors() { throw new NotImplementedException("Filters: Effets > Autres"); }
@@ -23,24 +17,6 @@ namespace Gfx2
 		public FiltreSwitchMode() { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
-	}
-	public class FiltreSobel : Filtre
-	{
-		public FiltreSobel(int ks, int seuil, int compo, int epaisseur, int alpha, bool[] options, Color[] couleurs) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-	}
-	public class FiltreContraste : Filtre
-	{
-		public FiltreContraste(int mid, int force, int dispo, int satMode, bool invert, bool r, bool g, bool b) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-	}
-	public class FiltreColorizer : Filtre
-	{
-		public FiltreColorizer(int force, int boost) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
 	}
 	public class FiltreCrazyTV : Filtre
 	{
@@ -54,23 +30,11 @@ namespace Gfx2
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 	}
-	public class FiltreCustom : Filtre
-	{
-		public FiltreCustom(int kernelSide, double division, int[] rgb, int[] kernel) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-	}
 	public class FiltreFishEye : Filtre
 	{
 		public FiltreFishEye(Point centre, int force) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-	}
-	public class FiltreFlou : Filtre
-	{
-		public FiltreFlou(int kernelSide, int flouType, int lumi, int[] rgb) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
 	}
 	public class FiltreFluide : Filtre
 	{
@@ -144,19 +108,6 @@ namespace Gfx2
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 	}
-	public class FiltreRatio : Filtre
-	{
-		public FiltreRatio(float r, float g, float b) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-	}
-	public class FiltreSimplex : Filtre
-	{
-		public FiltreSimplex(int detail, int compo, int[] seuils, bool progressif, bool rand) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public static void eraseRandTab() { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-	}
 	public class FiltreSkeleton : Filtre
 	{
 		public FiltreSkeleton(int seuil, bool invert, int compo, int epaisseur, Color[] couleurs, bool vertical, bool horizontal) { throw new NotImplementedException("Filters: Effets > Autres"); }
@@ -181,20 +132,6 @@ namespace Gfx2
 		public FiltreWarp(int force, int iteration, Bitmap texture) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-	}
-	public class FiltrePalier : Filtre
-	{
-		public FiltrePalier(int compo, int seuil, int alpha, bool invert, Color color, bool fond, Color fondColor) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-	}
-	public class TexturePrevForm : GfxPreviewForm
-	{
-		public TexturePrevForm() { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
-	}
-	public class DegradePrevForm : GfxPreviewForm
-	{
-		public DegradePrevForm() { throw new NotImplementedException("Filters: Effets > Classiques and Effets > Couleurs"); }
 	}
 	public class SplinerPrevForm : GfxPreviewForm
 	{

@@ -119,9 +119,9 @@ namespace Gfx2
 		{
 			int i=0;
 			// kernelSide must be set before calling, since it sizes the array; the loop copies
-			// only the first kernelSide weights, leaving the rest at 0.
+			// all kernelSide*kernelSide weights.
 			kernel = new int[kernelSide*kernelSide];
-			for(;i<kernelSide;i++){ kernel[i]=kern[i]; }
+			for(;i<kernelSide*kernelSide;i++){ kernel[i]=kern[i]; }
 		}
 		public int[] sumKernel(int x, int y, Bitmap im)
 		{
@@ -1858,6 +1858,96 @@ namespace Gfx2
 			return cloud;
 		}
 
+		#endregion
+
+		#region Outils communs aux filtres
+		/// <summary>
+		/// Valeur (0..255) d'une composante : 0 rouge, 1 verte, 2 bleue, 3 saturation, 4 brillance,
+		/// 5 teinte, 6 intensité, l'ordre des outils de score et de min/max.
+		/// </summary>
+		public static int composante(Color c, int compo)
+		{
+			switch(compo)
+			{
+				case 0: return c.R;
+				case 1: return c.G;
+				case 2: return c.B;
+				case 3: return (int)(c.GetSaturation()*255);
+				case 4: return (int)(c.GetBrightness()*255);
+				case 5: return (int)(c.GetHue()*255/360);
+				default: return (int)(0.3*c.R+0.59*c.G+0.11*c.B);
+			}
+		}
+
+		/// <summary>
+		/// Ramène une valeur entre 0 et 255.
+		/// </summary>
+		public static int borne(double v)
+		{
+			if(v < 0) return 0;
+			if(v > 255) return 255;
+			return (int)v;
+		}
+
+		/// <summary>
+		/// Pose la couleur c sur la couleur fond avec l'opacité alpha (0..255).
+		/// </summary>
+		public static Color melange(Color fond,Color c,int alpha)
+		{
+			return Color.FromArgb(fond.A,
+				(c.R*alpha+fond.R*(255-alpha))/255,
+				(c.G*alpha+fond.G*(255-alpha))/255,
+				(c.B*alpha+fond.B*(255-alpha))/255);
+		}
+
+		/// <summary>
+		/// L'image d'un tableau de couleurs rangé ligne par ligne.
+		/// </summary>
+		public static Bitmap colTabToBitmap(Color[] colTab,int w,int h)
+		{
+			Bitmap bmp=new Bitmap(w,h,PixelFormat.Format32bppArgb);
+			int[] argb=new int[w*h];
+			for(int i=0;i<w*h;i++){argb[i]=colTab[i].ToArgb();}
+			BitmapData data=bmp.LockBits(new Rectangle(0,0,w,h),ImageLockMode.WriteOnly,PixelFormat.Format32bppArgb);
+			for(int y=0;y<h;y++)
+			{
+				System.Runtime.InteropServices.Marshal.Copy(argb,y*w,new IntPtr(data.Scan0.ToInt64()+(long)y*data.Stride),w);
+			}
+			bmp.UnlockBits(data);
+			return bmp;
+		}
+
+		/// <summary>
+		/// Avance la roue de progression : la ligne y sur h.
+		/// </summary>
+		protected void progression(int y,int h)
+		{
+			progressVal=((double)(y*(maxProgressVal-initProgressVal))/h)+initProgressVal;
+			setProgressVal(progressVal);
+		}
+
+		/// <summary>
+		/// Gradients de Sobel d'une composante : [0] l'horizontal (variation selon x), [1] le
+		/// vertical (selon y), les bords repris du pixel le plus proche.
+		/// </summary>
+		public static int[][] gradients(Color[] colTab,int w,int h,int compo)
+		{
+			int[] v=new int[w*h];
+			int[] gx=new int[w*h];
+			int[] gy=new int[w*h];
+			for(int i=0;i<w*h;i++){v[i]=composante(colTab[i],compo);}
+			for(int y=0;y<h;y++)
+			{
+				int y0=Math.Max(y-1,0), y2=Math.Min(y+1,h-1);
+				for(int x=0;x<w;x++)
+				{
+					int x0=Math.Max(x-1,0), x2=Math.Min(x+1,w-1);
+					gx[x+y*w]=(v[x2+y0*w]+2*v[x2+y*w]+v[x2+y2*w])-(v[x0+y0*w]+2*v[x0+y*w]+v[x0+y2*w]);
+					gy[x+y*w]=(v[x0+y2*w]+2*v[x+y2*w]+v[x2+y2*w])-(v[x0+y0*w]+2*v[x+y0*w]+v[x2+y0*w]);
+				}
+			}
+			return new int[][]{gx,gy};
+		}
 		#endregion
 	}
 }

@@ -49,13 +49,7 @@ namespace Gfx2
 		/// <returns>Image filtrée</returns>
 		public override Bitmap filter(Color[] colTab, int w, int h)
 		{
-			Bitmap newBmp = new Bitmap(w, h);
-			Color[] gris = filterSeq(colTab, w, h);
-			for (int i = 0; i < w * h && !stopMe; i++)
-			{
-				newBmp.SetPixel(i % w, i / w, gris[i]);
-			}
-			return newBmp;
+			return colTabToBitmap(filterSeq(colTab, w, h), w, h);
 		}
 
 		/// <summary>
@@ -79,8 +73,7 @@ namespace Gfx2
 						gris[x + y * w] = Color.FromArgb(v, v, v);
 					}
 				}
-				progressVal = ((double)(y * maxProgressVal) / h) + initProgressVal;
-				setProgressVal(progressVal);
+				progression(y, h);
 			}
 			return gris;
 		}

@@ -278,7 +278,7 @@ namespace Gfx2
 		/// Returns the kernel for a type and odd side 3, 5 or 7 and sets division as a side effect;
 		/// any other side or type yields {1} and leaves division unchanged.
 		/// </summary>
-		protected int[] makeKernel(int type, int dim)
+		protected internal static int[] makeKernel(int type, int dim, ref double division)
 		{
 			int[] kernel = {1};
 			switch(type)
@@ -372,7 +372,7 @@ namespace Gfx2
 		{
 			Cursor.Current = Cursors.WaitCursor;
 
-			this.kernel = makeKernel(flouType, kernelSide);
+			this.kernel = makeKernel(flouType, kernelSide, ref this.division);
 
 			// Brightness is applied by shifting the divisor: for a 3x3 uniform kernel with lumi
 			// -2, 9 becomes 7 and output is about 9/7 brighter.

@@ -185,6 +185,44 @@ namespace Gfx2.Tests
 			foreach (Form f in fc) yield return f;
 		}
 
+		/// <summary>
+		/// Ouvre la fenêtre de filtre du menu sur l'image ouverte.
+		/// </summary>
+		public static T Filtre<T>(GfxMainForm main, params string[] menu) where T : GfxPreviewForm
+		{
+			Menu(main, menu).PerformClick();
+			return (T)main.getPreview();
+		}
+
+		/// <summary>
+		/// Fait glisser une barre jusqu'à la valeur puis la relâche.
+		/// </summary>
+		public static void Glisser(Form f, string barre, int valeur, string relache = "someBar_MouseUp")
+		{
+			TrackBar b = Champ<TrackBar>(f, barre);
+			b.Value = valeur;
+			Appeler(f, barre + "_Scroll", b, EventArgs.Empty);
+			Appeler(f, relache, b, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+		}
+
+		/// <summary>
+		/// Une image unie de la couleur fond, avec la couleur point en (x, y).
+		/// </summary>
+		public static Bitmap Point(int w, int h, Color fond, int x, int y, Color point)
+		{
+			Bitmap b = new Bitmap(w, h);
+			using (Graphics g = Graphics.FromImage(b)) g.Clear(fond);
+			b.SetPixel(x, y, point);
+			return b;
+		}
+
+		public static GfxMainForm DemarrerAvec(Bitmap image)
+		{
+			GfxMainForm main = Demarrer();
+			Ouvrir(main, Fichier(image, ".bmp"));
+			return main;
+		}
+
 		public static Bitmap Affichee(GfxMainForm main)
 		{
 			return Champ<Bitmap>(main, "imageAffichee");

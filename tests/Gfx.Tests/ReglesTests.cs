@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using Xunit;
 
@@ -49,6 +50,94 @@ namespace Gfx2.Tests
 			Assert.Equal(1000, s.checkTextIntValue2("5000", -1000, 1000, 5));
 			Assert.Equal(0, s.checkTextIntValue2("x", -1000, 1000, 5));
 			s.Dispose();
+		}
+
+		static Color[] Uni(Color c, int n)
+		{
+			Color[] t = new Color[n];
+			for (int i = 0; i < n; i++) t[i] = c;
+			return t;
+		}
+
+		[Fact]
+		public void FiltreCustom_ComposantesNonViseesGardeesEtSommesBornees()
+		{
+			int[] noyau = { 0, 0, 0, 0, 3, 0, 0, 0, 0 };
+			Color[] sortie = new FiltreCustom(3, 1, new int[] { 1, 0, 1 }, noyau).filterSeq(Uni(Color.FromArgb(100, 50, 20), 9), 3, 3);
+			Assert.Equal(Color.FromArgb(255, 50, 60), sortie[4]);
+			sortie = new FiltreCustom(3, -1, new int[] { 1, 1, 1 }, noyau).filterSeq(Uni(Color.FromArgb(100, 50, 20), 9), 3, 3);
+			Assert.Equal(0, sortie[0].R);
+		}
+
+		[Fact]
+		public void FiltreFlou_MemeFlouQueLaFenetre_UnAutreCoteLaisseLImage()
+		{
+			Color[] image = new Color[25];
+			for (int i = 0; i < 25; i++) image[i] = Color.FromArgb(i * 10, 0, 250 - i * 10);
+			int[] rgb = { 1, 1, 1 };
+			int[] uns = { 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+			Assert.Equal(new FiltreCustom(3, 9 + 2, rgb, uns).filterSeq(image, 5, 5), new FiltreFlou(3, 0, 2, rgb).filterSeq(image, 5, 5));
+			Assert.Equal(image, new FiltreFlou(4, 0, 0, rgb).filterSeq(image, 5, 5));
+		}
+
+		[Fact]
+		public void FiltreSobel_FondUniformeEtSeuil()
+		{
+			Color[] image = { Color.Black, Color.Black, Color.White, Color.White };
+			Color[] couleurs = { Color.Blue, Color.Red, Color.Green };
+			Color[] sortie = new FiltreSobel(3, 100, 0, 1, 255, new bool[] { true, true, true }, couleurs).filterSeq(image, 4, 1);
+			Assert.Equal(new int[] { Color.Blue.ToArgb(), Color.Red.ToArgb(), Color.Red.ToArgb(), Color.Blue.ToArgb() }, Array.ConvertAll(sortie, c => c.ToArgb()));
+			sortie = new FiltreSobel(3, 255, 0, 1, 255, new bool[] { true, true, true }, couleurs).filterSeq(image, 4, 1);
+			Assert.Equal(Uni(Color.Blue, 4), sortie);
+		}
+
+		[Fact]
+		public void FiltreContraste_InverseRapprocheEtCirculaireFaiblitVersLeBord()
+		{
+			FiltreContraste inverse = new FiltreContraste(100, 100, 0, 0, true, true, true, true);
+			Assert.Equal(150, inverse.filterSeq(Uni(Color.FromArgb(200, 200, 200), 1), 1, 1)[0].R);
+			FiltreContraste circ = new FiltreContraste(100, 100, 1, 1, false, true, true, true);
+			Assert.Equal(11.0, circ.facteur(0));
+			Assert.Equal(1.0, circ.facteur(1));
+		}
+
+		[Fact]
+		public void FiltreSimplex_BandesEtNuancesGardeesJusquAEffacement()
+		{
+			FiltreSimplex s = new FiltreSimplex(3, 0, new int[] { 40, 100, 200 }, false, true);
+			Assert.Equal(0, s.bande(10));
+			Assert.Equal(0, s.bande(99));
+			Assert.Equal(1, s.bande(100));
+			Assert.Equal(2, s.bande(255));
+			FiltreSimplex.eraseRandTab();
+			Color[] image = Uni(Color.FromArgb(120, 120, 120), 50);
+			Color[] un = s.filterSeq(image, 10, 5);
+			Assert.Equal(un, s.filterSeq(image, 10, 5));
+			Assert.Contains(un, c => c.R != 120);
+			FiltreSimplex.eraseRandTab();
+			Assert.NotEqual(un, s.filterSeq(image, 10, 5));
+		}
+
+		[Fact]
+		public void FiltreColorizer_TeinteSaturationLuminositeRendentLaCouleur()
+		{
+			Color c = Color.FromArgb(200, 100, 50);
+			Color retour = FiltreColorizer.couleurTSL(c.GetHue(), c.GetSaturation(), c.GetBrightness());
+			Assert.InRange(retour.R, 199, 200);
+			Assert.InRange(retour.G, 99, 100);
+			Assert.InRange(retour.B, 49, 50);
+			Color grave = new FiltreColorizer(1, 100).filterSeq(new Color[] { Color.FromArgb(250, 220, 220) }, 1, 1)[0];
+			Assert.True(grave.GetBrightness() < 0.7f);
+		}
+
+		[Fact]
+		public void FiltrePalierEtAdaptateur_FondUniformeEtSensInverse()
+		{
+			Color[] image = { Color.FromArgb(10, 0, 0), Color.FromArgb(200, 0, 0) };
+			Color[] sortie = new FiltrePalier(0, 100, 255, false, Color.White, true, Color.Blue).filterSeq(image, 2, 1);
+			Assert.Equal(new Color[] { Color.Blue, Color.FromArgb(255, 255, 255) }, sortie);
+			sortie = new FiltreAdaptateur(Color.FromArgb(0, 0, 0), Color.FromArgb(50, 0, 0), true, true, true, true).filterSeq(image, 2, 1);
+			Assert.Equal(new Color[] { Color.FromArgb(0, 0, 0), Color.FromArgb(150, 0, 0) }, sortie);
 		}
 	}
 }
