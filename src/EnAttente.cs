@@ -30,37 +30,6 @@ namespace Gfx2
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 	}
-	public class FiltreFishEye : Filtre
-	{
-		public FiltreFishEye(Point centre, int force) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-	}
-	public class FiltreFluide : Filtre
-	{
-		public FiltreFluide(double hVal, double vVal, int hFunc, int vFunc, bool horizontal, bool vertical) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-	}
-	public class FiltreFractaLiner : Filtre
-	{
-		public FiltreFractaLiner(int compo, int mode, int seuil, int limit, int complex, int alpha, bool fond, Color fondColor) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-	}
-	public class FiltreSmartLiner : Filtre
-	{
-		public FiltreSmartLiner(int force, int method, int limit, int alpha, int limitOption, bool fond, Color fondColor) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-	}
-	public class FiltreGradLiner : Filtre
-	{
-		public FiltreGradLiner(int compo, int density, int limit, int alpha, int dispo, bool fond, Color fondColor) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public static void cleanAllUp() { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-	}
 	public class FiltreGradMap : Filtre
 	{
 		public FiltreGradMap(int compo, int level, int lumi, int alpha, Color fond, Color h, Color v) { throw new NotImplementedException("Filters: Effets > Autres"); }
@@ -88,12 +57,6 @@ namespace Gfx2
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 		public void setNewParameters(int longueur, int epaisseur, int[] directions, bool b) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 		public void cleanTabs() { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-	}
-	public class FiltrePinch : Filtre
-	{
-		public FiltrePinch(Point centre, int force) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
 	}
 	public class FiltreTrait : Filtre
 	{
@@ -127,12 +90,6 @@ namespace Gfx2
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
 	}
-	public class FiltreWarp : Filtre
-	{
-		public FiltreWarp(int force, int iteration, Bitmap texture) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-	}
 	public class SplinerPrevForm : GfxPreviewForm
 	{
 		public SplinerPrevForm() { throw new NotImplementedException("Filters: Effets > Artistiques"); }
@@ -152,18 +109,6 @@ namespace Gfx2
 		public int[] getCurKernelVal() { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
 		public void doCoeffChange(int coeff, int operation, int choix, int index, int[] niveaux) { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
 		public void saveKernel(string fileName) { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
-	}
-	public partial class FishEyePrevForm
-	{
-		public FishEyePrevForm(Bitmap b) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		private void centerPicBox_MouseDown(object sender, MouseEventArgs e) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		private void centerPicBox_MouseMove(object sender, MouseEventArgs e) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-	}
-	public partial class PinchPrevForm
-	{
-		public PinchPrevForm(Bitmap b) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		private void centerPicBox_MouseDown(object sender, MouseEventArgs e) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
-		private void centerPicBox_MouseMove(object sender, MouseEventArgs e) { throw new NotImplementedException("Filters: Déformations and Stylisation"); }
 	}
 	public partial class PatchWorkPrevForm
 	{

@@ -1918,6 +1918,29 @@ namespace Gfx2
 		}
 
 		/// <summary>
+		/// Le fond des tracés : l'image, ou une couleur unie.
+		/// </summary>
+		public static Bitmap fondDesTraits(Color[] colTab,int w,int h,bool fond,Color fondColor)
+		{
+			if(!fond) return colTabToBitmap(colTab,w,h);
+			Bitmap bmp=new Bitmap(w,h,PixelFormat.Format32bppArgb);
+			Graphics g=Graphics.FromImage(bmp);
+			g.Clear(fondColor);
+			g.Dispose();
+			return bmp;
+		}
+
+		/// <summary>
+		/// Un trait de la couleur, avec l'opacité et l'épaisseur données.
+		/// </summary>
+		public static void trait(Graphics g,Color c,int alpha,float epaisseur,float x1,float y1,float x2,float y2)
+		{
+			Pen p=new Pen(Color.FromArgb(alpha,c),epaisseur);
+			g.DrawLine(p,x1,y1,x2,y2);
+			p.Dispose();
+		}
+
+		/// <summary>
 		/// Avance la roue de progression : la ligne y sur h.
 		/// </summary>
 		protected void progression(int y,int h)

@@ -140,7 +140,8 @@ namespace Gfx2
 			Bitmap temp=null;
 			try
 			{
-				temp=new Bitmap(filePath);
+				// GDI+ sous Mono ne suit pas MONO_IOMAP : le chemin lui est donné avec des barres obliques.
+				temp=new Bitmap(filePath.Replace('\\','/'));
 				if(temp!=null)
 				{
 					if(load==0)

@@ -336,7 +336,8 @@ namespace Gfx2
 			
 			try {
 				
-				tmp = new Bitmap ( filePath );
+				// GDI+ sous Mono ne suit pas MONO_IOMAP : le chemin lui est donné avec des barres obliques.
+				tmp = new Bitmap ( filePath.Replace ( '\\' , '/' ) );
 				
 				if ( tmp != null )
 				{

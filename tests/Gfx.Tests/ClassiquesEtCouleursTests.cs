@@ -11,18 +11,8 @@ namespace Gfx2.Tests
 	/// Effets > Classiques et Effets > Couleurs : chaque fenêtre ouverte du menu, un réglage,
 	/// l'image qui change comme le dit le filtre.
 	/// </summary>
-	public class ClassiquesEtCouleursTests : IDisposable
+	public class ClassiquesEtCouleursTests : AvecFenetres
 	{
-		public void Dispose()
-		{
-			foreach (Form f in new List<Form>(Formes())) f.Dispose();
-		}
-
-		static IEnumerable<Form> Formes()
-		{
-			foreach (Form f in Application.OpenForms) yield return f;
-		}
-
 		[Fact]
 		public void Flou_EtaleUnPointSurSesVoisinsEtSAppliqueALImage()
 		{

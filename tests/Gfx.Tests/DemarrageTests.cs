@@ -11,20 +11,14 @@ namespace Gfx2.Tests
 	/// <summary>
 	/// Les premiers pas : démarrer, ouvrir, enregistrer, quitter, noir et blanc, annuler, A propos.
 	/// </summary>
-	public class DemarrageTests : IDisposable
+	public class DemarrageTests : AvecFenetres
 	{
 		GfxMainForm main;
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			Installer(true);
-			foreach (Form f in new System.Collections.Generic.List<Form>(Cast(Application.OpenForms)))
-				f.Dispose();
-		}
-
-		static System.Collections.Generic.IEnumerable<Form> Cast(FormCollection fc)
-		{
-			foreach (Form f in fc) yield return f;
+			base.Dispose();
 		}
 
 		[Fact]
@@ -90,7 +84,7 @@ namespace Gfx2.Tests
 			dlg.FileName = chemin;
 			Appeler(main, "saveFileDialog1_FileOk", dlg, new CancelEventArgs());
 			JpegSaveOptionForm options = null;
-			foreach (Form f in Cast(Application.OpenForms))
+			foreach (Form f in Application.OpenForms.Cast())
 				if (f is JpegSaveOptionForm) options = (JpegSaveOptionForm)f;
 			Cliquer(options, "OkBut_Click");
 			using (Bitmap lu = new Bitmap(chemin))
@@ -180,7 +174,7 @@ namespace Gfx2.Tests
 			main = Demarrer();
 			Menu(main, "A propos").PerformClick();
 			AProposForm apropos = null;
-			foreach (Form f in Cast(Application.OpenForms))
+			foreach (Form f in Application.OpenForms.Cast())
 				if (f is AProposForm) apropos = (AProposForm)f;
 			Assert.Contains("Gfx", Champ<Label>(apropos, "nomLbl").Text);
 			Cliquer(apropos, "closeBut_Click");

@@ -180,7 +180,7 @@ namespace Gfx2.Tests
 			return vus;
 		}
 
-		static IEnumerable<Form> Cast(this FormCollection fc)
+		internal static IEnumerable<Form> Cast(this FormCollection fc)
 		{
 			foreach (Form f in fc) yield return f;
 		}
@@ -243,6 +243,17 @@ namespace Gfx2.Tests
 				for (int y = 0; y < a.Height; y++)
 					if (a.GetPixel(x, y).ToArgb() != b.GetPixel(x, y).ToArgb()) return false;
 			return true;
+		}
+	}
+
+	/// <summary>
+	/// Des tests qui ouvrent des fenêtres : toutes sont fermées après chaque test.
+	/// </summary>
+	public abstract class AvecFenetres : IDisposable
+	{
+		public virtual void Dispose()
+		{
+			foreach (Form f in new List<Form>(Application.OpenForms.Cast())) f.Dispose();
 		}
 	}
 }

@@ -139,5 +139,59 @@ namespace Gfx2.Tests
 			sortie = new FiltreAdaptateur(Color.FromArgb(0, 0, 0), Color.FromArgb(50, 0, 0), true, true, true, true).filterSeq(image, 2, 1);
 			Assert.Equal(new Color[] { Color.FromArgb(0, 0, 0), Color.FromArgb(150, 0, 0) }, sortie);
 		}
+
+		[Fact]
+		public void FiltreFluide_FormesDesVaguesEtDirectionsNonCocheesLaisseesTelles()
+		{
+			Assert.Equal(1, FiltreFluide.vague(0, false, Math.PI / 2), 6);
+			Assert.Equal(-1, FiltreFluide.vague(1, true, Math.PI), 6);
+			Assert.Equal(0, FiltreFluide.vague(2, false, Math.PI / 2), 6);
+			Assert.Equal(-1, FiltreFluide.vague(2, true, -Math.PI / 2), 6);
+			Color[] image = new Color[16];
+			for (int i = 0; i < 16; i++) image[i] = Color.FromArgb(i, 0, 0);
+			Assert.Equal(image, new FiltreFluide(100, 100, 0, 0, false, false).filterSeq(image, 4, 4));
+		}
+
+		[Fact]
+		public void FiltreFishEyeEtPinch_HorsDuRayonRienNeBouge_SensInverse()
+		{
+			Color[] image = new Color[21 * 21];
+			for (int i = 0; i < image.Length; i++) image[i] = Color.FromArgb(i % 21 * 10, i / 21 * 10, 0);
+			Color[] fish = new FiltreFishEye(new Point(0, 0), 50).filterSeq(image, 21, 21);
+			Color[] pinch = new FiltrePinch(new Point(0, 0), 50).filterSeq(image, 21, 21);
+			Assert.Equal(image[0], fish[0]);
+			Assert.Equal(image[0], pinch[0]);
+			// A mi-rayon à droite du centre, le fish eye montre un point plus proche du centre, le
+			// pincement un point plus loin.
+			Assert.True(fish[15 + 10 * 21].R < image[15 + 10 * 21].R);
+			Assert.True(pinch[15 + 10 * 21].R > image[15 + 10 * 21].R);
+		}
+
+		[Fact]
+		public void FiltreSmartLiner_EtendueSArreteAuChangementDeCouleur_TropLongRaccourciOuSupprime()
+		{
+			Color[] ligne = new Color[10];
+			for (int i = 0; i < 10; i++) ligne[i] = i < 6 ? Color.Red : Color.Blue;
+			Assert.Equal(new int[] { 3, 2 }, FiltreSmartLiner.etendue(ligne, 10, 1, 2, 0, 0));
+			Color[] aplat = new Color[20 * 20];
+			for (int i = 0; i < aplat.Length; i++) aplat[i] = Color.Red;
+			Color[] raccourci = new FiltreSmartLiner(50, 0, 4, 255, 0, true, Color.Black).filterSeq(aplat, 20, 20);
+			Color[] supprime = new FiltreSmartLiner(50, 0, 4, 255, 1, true, Color.Black).filterSeq(aplat, 20, 20);
+			Assert.Contains(Color.Red.ToArgb(), Array.ConvertAll(raccourci, c => c.ToArgb()));
+			Assert.DoesNotContain(Color.Red.ToArgb(), Array.ConvertAll(supprime, c => c.ToArgb()));
+		}
+
+		[Fact]
+		public void FiltreGradLiner_GradientsGardesJusquACleanAllUpOuAutreComposante()
+		{
+			Color[] image = new Color[16];
+			for (int i = 0; i < 16; i++) image[i] = Color.FromArgb(i % 4 * 60, 0, 0);
+			int[][] premiers = FiltreGradLiner.gradientsGardes(image, 4, 4, 0);
+			Assert.Same(premiers, FiltreGradLiner.gradientsGardes(image, 4, 4, 0));
+			Assert.NotSame(premiers, FiltreGradLiner.gradientsGardes(image, 4, 4, 1));
+			int[][] rouge = FiltreGradLiner.gradientsGardes(image, 4, 4, 0);
+			FiltreGradLiner.cleanAllUp();
+			Assert.NotSame(rouge, FiltreGradLiner.gradientsGardes(image, 4, 4, 0));
+		}
 	}
 }
