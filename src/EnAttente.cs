@@ -24,12 +24,6 @@ namespace Gfx2
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
 	}
-	public class FiltreCurb : Filtre
-	{
-		public FiltreCurb(int r, int g, int b, bool invert) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-	}
 	public class FiltreGradMap : Filtre
 	{
 		public FiltreGradMap(int compo, int level, int lumi, int alpha, Color fond, Color h, Color v) { throw new NotImplementedException("Filters: Effets > Autres"); }
@@ -37,39 +31,12 @@ namespace Gfx2
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public static void CleanAllUp() { throw new NotImplementedException("Filters: Effets > Autres"); }
 	}
-	public class FiltreGradSimplex : Filtre
-	{
-		public FiltreGradSimplex(int detail, int compo, int force, int[] seuils, bool b) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-	}
-	public class FiltreMultiLayer : Filtre
-	{
-		public FiltreMultiLayer(int nbLayer, int[] longueurs, int[] epaisseurs, int[] alphas, int[] c1Dir, int[] c2Dir, int[] c3Dir) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public static void forgetAll() { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-	}
-	public class FiltreImpressionniste : Filtre
-	{
-		public FiltreImpressionniste(int longueur, int epaisseur, int[] directions, bool b) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public void setNewParameters(int longueur, int epaisseur, int[] directions, bool b) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public void cleanTabs() { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-	}
 	public class FiltreTrait : Filtre
 	{
 		public FiltreTrait(float longueur, int seuil, int zone, int alpha, bool anarco) { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public static void cleanGradInfo() { throw new NotImplementedException("Filters: Effets > Autres"); }
-	}
-	public class FiltreRGBSplitter : Filtre
-	{
-		public FiltreRGBSplitter(int[] boostVals, Point[] locations) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
-		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 	}
 	public class FiltreSkeleton : Filtre
 	{
@@ -89,10 +56,6 @@ namespace Gfx2
 		public FiltreContourMix(int compo, int seuil, int epaisseur, bool invert, Color fond) { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public override Bitmap filter(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
 		public override Color[] filterSeq(Color[] colTab, int w, int h) { throw new NotImplementedException("Filters: Effets > Autres"); }
-	}
-	public class SplinerPrevForm : GfxPreviewForm
-	{
-		public SplinerPrevForm() { throw new NotImplementedException("Filters: Effets > Artistiques"); }
 	}
 	public class GfxLoupeForm : Form
 	{

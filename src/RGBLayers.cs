@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -13,7 +14,52 @@ namespace Gfx2
 		protected Point		mousePosOld;				//Previous mouse position
 		protected Point		mousePosCur;				//Current mouse position
 
-		public RGBLayers(Point p, Size s) { throw new System.NotImplementedException("Filters: Effets > Artistiques"); }
+		protected int		couche;						//Layer being dragged, -1 when none
+
+		/*constructor: the control at p with size s; the three layers start stacked on the target, a frame of 100 by 100 in its middle*/
+		public RGBLayers(Point p, Size s)
+		{
+			Location= p;
+			Size= s;
+			layerOrder= new int[] {0,1,2};
+			cadreSize= new Size(100,100);
+			cadreFinLocation= new Point((s.Width-cadreSize.Width)/2,(s.Height-cadreSize.Height)/2);
+			cadresLocation= new Point[3];
+			for(int i=0;i<3;i++)
+				cadresLocation[i]= new Point(s.Width/2,s.Height/2);
+			couche= -1;
+			MouseDown+= new MouseEventHandler(rgbLayers_MouseDown);
+			MouseMove+= new MouseEventHandler(rgbLayers_MouseMove);
+			MouseUp+= new MouseEventHandler(rgbLayers_MouseUp);
+		}
+
+		/*function rgbLayers_MouseDown: takes the highest layer under the mouse*/
+		protected void rgbLayers_MouseDown(object sender, MouseEventArgs e)
+		{
+			mousePosOld= new Point(e.X,e.Y);
+			couche= -1;
+			for(int i=0;i<3 && couche==-1;i++)		//layerOrder[0] is drawn last, so it is the highest
+			{
+				Point loc= cadresLocation[layerOrder[i]];
+				if(Math.Abs(e.X-loc.X)<=cadreSize.Width/2 && Math.Abs(e.Y-loc.Y)<=cadreSize.Height/2)
+					couche= layerOrder[i];
+			}
+		}
+
+		/*function rgbLayers_MouseMove: the layer taken follows the mouse*/
+		protected void rgbLayers_MouseMove(object sender, MouseEventArgs e)
+		{
+			if(couche==-1) return;
+			mousePosCur= new Point(e.X,e.Y);
+			cadresLocation[couche].Offset(mousePosCur.X-mousePosOld.X,mousePosCur.Y-mousePosOld.Y);
+			mousePosOld= mousePosCur;
+			Invalidate();
+		}
+
+		protected void rgbLayers_MouseUp(object sender, MouseEventArgs e)
+		{
+			couche= -1;
+		}
 
 		/*function getRGBLocation: returns the location of the layers defined by the user in the image space*/
 		public Point[] getRGBLocation()

@@ -25,24 +25,6 @@ namespace Gfx2.Tests
 			return b;
 		}
 
-		static Bitmap Moities(int w, int h, Color gauche, Color droite)
-		{
-			Bitmap b = new Bitmap(w, h);
-			for (int x = 0; x < w; x++)
-				for (int y = 0; y < h; y++)
-					b.SetPixel(x, y, x < w / 2 ? gauche : droite);
-			return b;
-		}
-
-		static HashSet<int> Couleurs(Bitmap b)
-		{
-			HashSet<int> c = new HashSet<int>();
-			for (int x = 0; x < b.Width; x++)
-				for (int y = 0; y < b.Height; y++)
-					c.Add(b.GetPixel(x, y).ToArgb());
-			return c;
-		}
-
 		static MouseEventArgs Souris(int x, int y)
 		{
 			return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);

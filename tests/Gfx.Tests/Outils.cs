@@ -216,6 +216,30 @@ namespace Gfx2.Tests
 			return b;
 		}
 
+		/// <summary>
+		/// Une image coupée en deux couleurs, à gauche et à droite du milieu.
+		/// </summary>
+		public static Bitmap Moities(int w, int h, Color gauche, Color droite)
+		{
+			Bitmap b = new Bitmap(w, h);
+			for (int x = 0; x < w; x++)
+				for (int y = 0; y < h; y++)
+					b.SetPixel(x, y, x < w / 2 ? gauche : droite);
+			return b;
+		}
+
+		/// <summary>
+		/// Les couleurs que l'image contient.
+		/// </summary>
+		public static HashSet<int> Couleurs(Bitmap b)
+		{
+			HashSet<int> c = new HashSet<int>();
+			for (int x = 0; x < b.Width; x++)
+				for (int y = 0; y < b.Height; y++)
+					c.Add(b.GetPixel(x, y).ToArgb());
+			return c;
+		}
+
 		public static GfxMainForm DemarrerAvec(Bitmap image)
 		{
 			GfxMainForm main = Demarrer();

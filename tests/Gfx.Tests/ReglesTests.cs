@@ -193,5 +193,41 @@ namespace Gfx2.Tests
 			FiltreGradLiner.cleanAllUp();
 			Assert.NotSame(rouge, FiltreGradLiner.gradientsGardes(image, 4, 4, 0));
 		}
+
+		[Fact]
+		public void FiltreImpressionniste_SansDirectionRienNeChange_MoyennesGardeesJusquACleanTabs()
+		{
+			Color[] image = { Color.FromArgb(0, 0, 0), Color.FromArgb(90, 0, 0), Color.FromArgb(30, 0, 0) };
+			FiltreImpressionniste f = new FiltreImpressionniste(3, 1, new int[4], false);
+			Assert.Equal(image, f.filterSeq(image, 3, 1));
+			Assert.Equal(40, f.moyenne(image, 3, 1, 1, 0, 1).R);
+			image[2] = Color.FromArgb(120, 0, 0);
+			Assert.Equal(40, f.moyenne(image, 3, 1, 1, 0, 1).R);
+			f.cleanTabs();
+			Assert.Equal(70, f.moyenne(image, 3, 1, 1, 0, 1).R);
+		}
+
+		[Fact]
+		public void FiltreRGBSplitter_ForcesBorneesEtNoirHorsDeLImage()
+		{
+			Color[] image = { Color.FromArgb(200, 100, 50), Color.FromArgb(10, 20, 30) };
+			Point[] decalages = { new Point(1, 0), new Point(0, 0), new Point(0, 0) };
+			Color[] sortie = new FiltreRGBSplitter(new int[] { 100, -150, 0 }, decalages).filterSeq(image, 2, 1);
+			Assert.Equal(Color.FromArgb(0, 0, 50), sortie[0]);
+			Assert.Equal(Color.FromArgb(255, 0, 30), sortie[1]);
+		}
+
+		[Fact]
+		public void FiltreSpliner_LaCourbeSArreteSurUnAplatEtAuBord()
+		{
+			Color[] image = new Color[10 * 10];
+			for (int i = 0; i < image.Length; i++) image[i] = i % 10 < 5 ? Color.Black : Color.White;
+			FiltreSpliner f = new FiltreSpliner(10, 30, 255);
+			int[][] grad = Filtre.gradients(image, 10, 10, 6);
+			Assert.Single(f.courbe(grad, 10, 10, 1, 5));
+			PointF[] courbe = f.courbe(grad, 10, 10, 5, 0);
+			Assert.Equal(4, courbe.Length);
+			Assert.All(courbe, p => Assert.Equal(5f, p.X));
+		}
 	}
 }
