@@ -1971,6 +1971,37 @@ namespace Gfx2
 			}
 			return new int[][]{gx,gy};
 		}
+
+		/// <summary>
+		/// Les gradients gardés d'un lancement à l'autre, avec les couleurs et la composante dont
+		/// ils viennent
+		/// </summary>
+		protected static int[][] grads;
+		protected static Color[] gradsCouleurs;
+		protected static int gradsCompo;
+
+		/// <summary>
+		/// Les gradients de l'image, calculés une fois par image et par composante.
+		/// </summary>
+		public static int[][] gradientsGardes(Color[] colTab,int w,int h,int compo)
+		{
+			if(grads==null || gradsCouleurs!=colTab || gradsCompo!=compo)
+			{
+				grads=gradients(colTab,w,h,compo);
+				gradsCouleurs=colTab;
+				gradsCompo=compo;
+			}
+			return grads;
+		}
+
+		/// <summary>
+		/// Libère les gradients gardés.
+		/// </summary>
+		public static void oublieGradients()
+		{
+			grads=null;
+			gradsCouleurs=null;
+		}
 		#endregion
 	}
 }

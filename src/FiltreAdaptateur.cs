@@ -6,7 +6,7 @@ namespace Gfx2
 	/// Filtre adaptateur : les composantes choisies bougent de l'écart entre la couleur de
 	/// référence et la nouvelle couleur (dans l'autre sens si inversé).
 	/// </summary>
-	public class FiltreAdaptateur : Filtre
+	public class FiltreAdaptateur : FiltreParPixel
 	{
 		protected Color refColor;
 		protected Color newColor;
@@ -23,24 +23,13 @@ namespace Gfx2
 			this.bleu = bleu;
 		}
 
-		public override Bitmap filter(Color[] colTab, int w, int h)
-		{
-			return colTabToBitmap(filterSeq(colTab, w, h), w, h);
-		}
-
-		public override Color[] filterSeq(Color[] colTab, int w, int h)
+		protected override Color pixel(Color c)
 		{
 			int sens = invert ? -1 : 1;
 			int dr = rouge ? sens * (newColor.R - refColor.R) : 0;
 			int dg = vert ? sens * (newColor.G - refColor.G) : 0;
 			int db = bleu ? sens * (newColor.B - refColor.B) : 0;
-			Color[] res = new Color[w * h];
-			for (int i = 0; i < w * h && !stopMe; i++)
-			{
-				Color c = colTab[i];
-				res[i] = Color.FromArgb(c.A, borne(c.R + dr), borne(c.G + dg), borne(c.B + db));
-			}
-			return res;
+			return Color.FromArgb(c.A, borne(c.R + dr), borne(c.G + dg), borne(c.B + db));
 		}
 	}
 }

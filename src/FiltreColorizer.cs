@@ -7,7 +7,7 @@ namespace Gfx2
 	/// Filtre coloration : la saturation va du noir et blanc (force -100) aux couleurs vives
 	/// (force 100) ; le boost pousse la luminosité du pastel vers le grave vif.
 	/// </summary>
-	public class FiltreColorizer : Filtre
+	public class FiltreColorizer : FiltreParPixel
 	{
 		/// <summary>
 		/// Force (-100..100)
@@ -24,24 +24,13 @@ namespace Gfx2
 			this.boost = boost;
 		}
 
-		public override Bitmap filter(Color[] colTab, int w, int h)
+		protected override Color pixel(Color c)
 		{
-			return colTabToBitmap(filterSeq(colTab, w, h), w, h);
-		}
-
-		public override Color[] filterSeq(Color[] colTab, int w, int h)
-		{
-			Color[] res = new Color[w * h];
-			for (int i = 0; i < w * h && !stopMe; i++)
-			{
-				Color c = colTab[i];
-				double s = Math.Min(1.0, c.GetSaturation() * (1 + force / 100.0));
-				double l = c.GetBrightness();
-				// Le boost rapproche la luminosité de 0.4, là où les couleurs sont les plus graves.
-				l = l - (l - 0.4) * boost / 200.0;
-				res[i] = Color.FromArgb(c.A, couleurTSL(c.GetHue(), s, l));
-			}
-			return res;
+			double s = Math.Min(1.0, c.GetSaturation() * (1 + force / 100.0));
+			double l = c.GetBrightness();
+			// Le boost rapproche la luminosité de 0.4, là où les couleurs sont les plus graves.
+			l = l - (l - 0.4) * boost / 200.0;
+			return Color.FromArgb(c.A, couleurTSL(c.GetHue(), s, l));
 		}
 
 		/// <summary>

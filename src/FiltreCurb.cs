@@ -6,7 +6,7 @@ namespace Gfx2
 	/// Filtre d'atténuation d'amplitude : chaque composante ramenée de 0..255 à 0..sa nouvelle
 	/// limite, le résultat en négatif si on le demande.
 	/// </summary>
-	public class FiltreCurb : Filtre
+	public class FiltreCurb : FiltreParPixel
 	{
 		/// <summary>
 		/// Nouvelles limitations des composantes rouge, verte, bleue
@@ -22,27 +22,15 @@ namespace Gfx2
 			this.invert = invert;
 		}
 
-		public override Bitmap filter(Color[] colTab, int w, int h)
-		{
-			return colTabToBitmap(filterSeq(colTab, w, h), w, h);
-		}
-
 		protected int attenue(int v, int limite)
 		{
 			v = v * limite / 255;
 			return invert ? 255 - v : v;
 		}
 
-		public override Color[] filterSeq(Color[] colTab, int w, int h)
+		protected override Color pixel(Color c)
 		{
-			Color[] res = new Color[w * h];
-			for (int i = 0; i < w * h && !stopMe; i++)
-			{
-				Color c = colTab[i];
-				res[i] = Color.FromArgb(c.A, attenue(c.R, r), attenue(c.G, g), attenue(c.B, b));
-				if (i % w == 0) progression(i / w, h);
-			}
-			return res;
+			return Color.FromArgb(c.A, attenue(c.R, r), attenue(c.G, g), attenue(c.B, b));
 		}
 	}
 }

@@ -9,13 +9,6 @@ namespace Gfx2
 	/// </summary>
 	public class FiltreGradLiner : Filtre
 	{
-		/// <summary>
-		/// Les gradients gardés d'un lancement à l'autre, avec les couleurs et la composante dont
-		/// ils viennent
-		/// </summary>
-		protected static int[][] grads;
-		protected static Color[] gradsCouleurs;
-		protected static int gradsCompo;
 		protected int compo;
 		/// <summary>
 		/// Densité des traits (1..50)
@@ -49,22 +42,7 @@ namespace Gfx2
 		/// </summary>
 		public static void cleanAllUp()
 		{
-			grads = null;
-			gradsCouleurs = null;
-		}
-
-		/// <summary>
-		/// Les gradients de l'image, calculés une fois par image et par composante.
-		/// </summary>
-		public static int[][] gradientsGardes(Color[] colTab, int w, int h, int compo)
-		{
-			if (grads == null || gradsCouleurs != colTab || gradsCompo != compo)
-			{
-				grads = gradients(colTab, w, h, compo);
-				gradsCouleurs = colTab;
-				gradsCompo = compo;
-			}
-			return grads;
+			oublieGradients();
 		}
 
 		public override Bitmap filter(Color[] colTab, int w, int h)

@@ -7,7 +7,7 @@ namespace Gfx2
 	/// le seuil est inversé) prennent la couleur avec la transparence donnée ; les autres gardent
 	/// l'image, ou le fond uniforme.
 	/// </summary>
-	public class FiltrePalier : Filtre
+	public class FiltrePalier : FiltreParPixel
 	{
 		protected int compo;
 		protected int seuil;
@@ -28,24 +28,12 @@ namespace Gfx2
 			this.fondColor = fondColor;
 		}
 
-		public override Bitmap filter(Color[] colTab, int w, int h)
+		protected override Color pixel(Color c)
 		{
-			return colTabToBitmap(filterSeq(colTab, w, h), w, h);
-		}
-
-		public override Color[] filterSeq(Color[] colTab, int w, int h)
-		{
-			Color[] res = new Color[w * h];
-			for (int i = 0; i < w * h && !stopMe; i++)
-			{
-				Color c = colTab[i];
-				bool passe = invert ? composante(c, compo) < seuil : composante(c, compo) > seuil;
-				if (passe)
-					res[i] = melange(c, color, alpha);
-				else
-					res[i] = fond ? fondColor : c;
-			}
-			return res;
+			bool passe = invert ? composante(c, compo) < seuil : composante(c, compo) > seuil;
+			if (passe)
+				return melange(c, color, alpha);
+			return fond ? fondColor : c;
 		}
 	}
 }

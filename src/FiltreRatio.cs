@@ -5,7 +5,7 @@ namespace Gfx2
 	/// <summary>
 	/// Filtre ratio : chaque composante multipliée par son ratio.
 	/// </summary>
-	public class FiltreRatio : Filtre
+	public class FiltreRatio : FiltreParPixel
 	{
 		/// <summary>
 		/// Ratios du rouge, du vert, du bleu (0..5)
@@ -19,20 +19,9 @@ namespace Gfx2
 			this.b = b;
 		}
 
-		public override Bitmap filter(Color[] colTab, int w, int h)
+		protected override Color pixel(Color c)
 		{
-			return colTabToBitmap(filterSeq(colTab, w, h), w, h);
-		}
-
-		public override Color[] filterSeq(Color[] colTab, int w, int h)
-		{
-			Color[] res = new Color[w * h];
-			for (int i = 0; i < w * h && !stopMe; i++)
-			{
-				Color c = colTab[i];
-				res[i] = Color.FromArgb(c.A, borne(c.R * r), borne(c.G * g), borne(c.B * b));
-			}
-			return res;
+			return Color.FromArgb(c.A, borne(c.R * r), borne(c.G * g), borne(c.B * b));
 		}
 	}
 }

@@ -11,13 +11,6 @@ namespace Gfx2.Tests
 	/// </summary>
 	public class ArtistiquesTests : AvecFenetres
 	{
-		static bool Melangee(Bitmap b)
-		{
-			foreach (int c in Couleurs(b))
-				if (Color.FromArgb(c).R > 0 && Color.FromArgb(c).B > 0) return true;
-			return false;
-		}
-
 		[Fact]
 		public void Impressionniste_LesTouchesMelangentLesCouleursQuEllesTraversent()
 		{

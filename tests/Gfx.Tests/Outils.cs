@@ -240,6 +240,16 @@ namespace Gfx2.Tests
 			return c;
 		}
 
+		/// <summary>
+		/// Vrai si l'image a une couleur qui mêle du rouge et du bleu.
+		/// </summary>
+		public static bool Melangee(Bitmap b)
+		{
+			foreach (int c in Couleurs(b))
+				if (Color.FromArgb(c).R > 0 && Color.FromArgb(c).B > 0) return true;
+			return false;
+		}
+
 		public static GfxMainForm DemarrerAvec(Bitmap image)
 		{
 			GfxMainForm main = Demarrer();

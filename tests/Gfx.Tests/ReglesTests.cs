@@ -229,5 +229,33 @@ namespace Gfx2.Tests
 			Assert.Equal(4, courbe.Length);
 			Assert.All(courbe, p => Assert.Equal(5f, p.X));
 		}
+
+		[Fact]
+		public void FiltreSkeletonEtTrait_SeuilInverseEtZonesATraiter()
+		{
+			FiltreSkeleton sk = new FiltreSkeleton(100, false, 0, 1, new Color[2], true, true);
+			FiltreSkeleton inverse = new FiltreSkeleton(100, true, 0, 1, new Color[2], true, true);
+			Assert.True(sk.passe(Color.FromArgb(100, 0, 0)));
+			Assert.False(inverse.passe(Color.FromArgb(100, 0, 0)));
+			Assert.True(inverse.passe(Color.FromArgb(99, 0, 0)));
+			Assert.True(new FiltreTrait(5, 5, 0, 150, false).dansLaZone(10));
+			Assert.False(new FiltreTrait(5, 5, 0, 150, false).dansLaZone(100));
+			Assert.True(new FiltreTrait(5, 5, 1, 150, false).dansLaZone(100));
+			Assert.False(new FiltreTrait(5, 5, 1, 150, false).dansLaZone(10));
+			Assert.True(new FiltreTrait(5, 5, 2, 150, false).dansLaZone(10));
+		}
+
+		[Fact]
+		public void FiltreGradMap_LaToleranceEffaceLesGradientsFaibles_CleanAllUpOublieLesGradients()
+		{
+			Color[] image = { Color.FromArgb(0, 0, 0), Color.FromArgb(40, 0, 0), Color.FromArgb(40, 0, 0) };
+			Color[] tout = new FiltreGradMap(0, 100, 0, 255, Color.Blue, Color.Red, Color.Green).filterSeq(image, 3, 1);
+			Color[] fort = new FiltreGradMap(0, 50, 0, 255, Color.Blue, Color.Red, Color.Green).filterSeq(image, 3, 1);
+			Assert.Equal(Color.FromArgb(160 * 255 / 1020, 0, 0), tout[1]);
+			Assert.Equal(Color.Blue, fort[1]);
+			int[][] gardes = Filtre.gradientsGardes(image, 3, 1, 0);
+			FiltreGradMap.CleanAllUp();
+			Assert.NotSame(gardes, Filtre.gradientsGardes(image, 3, 1, 0));
+		}
 	}
 }
