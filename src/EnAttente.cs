@@ -12,14 +12,4 @@ namespace Gfx2
 		public void updateCoords(int x, int y) { throw new NotImplementedException("Image window tools: selection, colour picking, magnifier, analysis, history, resize"); }
 		public void updateMatrix(Color[] col) { throw new NotImplementedException("Image window tools: selection, colour picking, magnifier, analysis, history, resize"); }
 	}
-	public class KernelForm : Form
-	{
-		public int kernelDim;
-		public double divVal;
-		public CustomPrevForm parentForm;
-		public KernelForm(CustomPrevForm p) { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
-		public int[] getCurKernelVal() { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
-		public void doCoeffChange(int coeff, int operation, int choix, int index, int[] niveaux) { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
-		public void saveKernel(string fileName) { throw new NotImplementedException("Effets > Custom: the kernel editor KernelForm"); }
-	}
 }

@@ -314,7 +314,8 @@ namespace Gfx2
 					default	:	str = directory+"rien.jpg";
 						break;
 				}
-				image = new Bitmap(str);
+				// GDI+ sous Mono ne suit pas MONO_IOMAP : le chemin lui est donné avec des barres obliques.
+				image = new Bitmap(str.Replace('\\', '/'));
 				matricePicBox.Image = image;
 			}
 			catch (Exception e1)
