@@ -111,6 +111,9 @@ namespace Gfx2
 			Bitmap image = parent.getCouranteCopy();
 			Graphics g = Graphics.FromImage(image);
 			g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
+			// Sous Mono, la copie sans mélange efface aussi hors de l'image posée : on s'en tient
+			// à la place de la sélection.
+			g.SetClip(new Rectangle(GfxMainForm.SelectionLocation, b.Size));
 			g.DrawImageUnscaled(b, GfxMainForm.SelectionLocation);
 			g.Dispose();
 			return image;

@@ -58,7 +58,30 @@ namespace Gfx2 {
 		protected int zoom;
 		protected bool stayCool;
 
-		public void setImage(Bitmap b) { throw new NotImplementedException("Image window tools: selection, colour picking, magnifier, analysis, history, resize"); }
+		/// <summary>
+		/// L'image à analyser : ses couleurs, ses couches et ses histogrammes, puis l'aperçu de
+		/// l'onglet courant.
+		/// </summary>
+		public void setImage(Bitmap b) {
+			width = b.Width;
+			height = b.Height;
+			colTab = GfxMainForm.bitmapToColTab(b);
+			coucheR = new int[width*height];
+			coucheG = new int[width*height];
+			coucheB = new int[width*height];
+			for(int i=0;i<width*height;i++) {
+				coucheR[i] = colTab[i].R;
+				coucheG[i] = colTab[i].G;
+				coucheB[i] = colTab[i].B;
+				histoIniR[coucheR[i]]++;
+				histoIniG[coucheG[i]]++;
+				histoIniB[coucheB[i]]++;
+			}
+			histoR = histoIniR;
+			histoG = histoIniG;
+			histoB = histoIniB;
+			showPreview(curPage);
+		}
 		
 		public HistogrammeForm(GfxMainForm p) {
 			InitializeComponent();

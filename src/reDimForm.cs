@@ -61,7 +61,28 @@ namespace Gfx2
 		/// </summary>
 		bool dontChange = false;
 
-		public ReDimForm(GfxMainForm g, Size s) { throw new NotImplementedException("Image window tools: selection, colour picking, magnifier, analysis, history, resize"); }
+		public ReDimForm(GfxMainForm g, Size s)
+		{
+			InitializeComponent();
+			gfxMain = g;
+			// Les limites sont celles des compteurs : en pixels, en pourcentage.
+			MAXPIXSIZE = (int)lPixUpDown.Maximum;
+			MAXPRCSIZE = (int)lPrcUpDown.Maximum;
+			initialeSize = s;
+			finaleSize = s;
+			lPix = Math.Min(s.Width, MAXPIXSIZE);
+			hPix = Math.Min(s.Height, MAXPIXSIZE);
+			lPrc = 100;
+			hPrc = 100;
+			ratioIni = s.Width*100.0/s.Height;
+			ratioCourant = ratioIni;
+			dontChange = true;
+			lPixUpDown.Value = (decimal)lPix;
+			hPixUpDown.Value = (decimal)hPix;
+			ratioUpDown.Value = (decimal)Math.Min(Math.Max(ratioCourant, 1), 10000);
+			dontChange = false;
+			enablePixOptions(pixelRB.Checked);
+		}
 
 		protected override void Dispose (bool disposing )
 		{

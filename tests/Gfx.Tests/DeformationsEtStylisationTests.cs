@@ -25,11 +25,6 @@ namespace Gfx2.Tests
 			return b;
 		}
 
-		static MouseEventArgs Souris(int x, int y)
-		{
-			return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
-		}
-
 		[Fact]
 		public void Fluide_FaitOndulerLesLignes()
 		{

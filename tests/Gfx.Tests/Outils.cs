@@ -110,6 +110,8 @@ namespace Gfx2.Tests
 		{
 			GfxMainForm.SelectionOn = false;
 			GfxSelectionToolsForm.CurrentTool = -1;
+			GfxSelectionToolsForm.refColSelection = false;
+			AdaptateurPrevForm.ColorSelecting = false;
 			GfxMainForm main = new GfxMainForm();
 			GfxMainForm.mainForm = main;
 			main.Show();
@@ -248,6 +250,14 @@ namespace Gfx2.Tests
 			foreach (int c in Couleurs(b))
 				if (Color.FromArgb(c).R > 0 && Color.FromArgb(c).B > 0) return true;
 			return false;
+		}
+
+		/// <summary>
+		/// Un événement du bouton gauche de la souris en (x, y).
+		/// </summary>
+		public static MouseEventArgs Souris(int x, int y)
+		{
+			return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
 		}
 
 		public static GfxMainForm DemarrerAvec(Bitmap image)

@@ -257,5 +257,31 @@ namespace Gfx2.Tests
 			FiltreGradMap.CleanAllUp();
 			Assert.NotSame(gardes, Filtre.gradientsGardes(image, 3, 1, 0));
 		}
+
+		[Fact]
+		public void ZonesDeSelection_RectangleCoupeAuBordEtBaguetteSurLeRouge()
+		{
+			GfxSelectionToolsForm outils = new GfxSelectionToolsForm(null);
+			Color[] image = new Color[4 * 3];
+			for (int i = 0; i < image.Length; i++) image[i] = Color.FromArgb(i % 4 < 2 ? 10 : 200, 0, 0);
+			Assert.Equal(new[] { 10, 11, 0, 0 }, outils.findRectangleZone(image, new Rectangle(2, 2, 2, 2), 4));
+			// Autour du rouge 10 à 30 près : les deux colonnes de gauche, ligne par ligne.
+			int[] zone = outils.findBaguetteZone(image, new Point(0, 1), 4);
+			System.Array.Sort(zone);
+			Assert.Equal(new[] { 0, 1, 4, 5, 8, 9 }, zone);
+			outils.Dispose();
+		}
+
+		[Fact]
+		public void ReDimForm_SansProportionLaHauteurNeSuitPas()
+		{
+			ReDimForm redim = new ReDimForm(null, new Size(30, 20));
+			System.Windows.Forms.CheckBox proportion = Tests.Outils.Champ<System.Windows.Forms.CheckBox>(redim, "ratioCB");
+			proportion.Checked = false;
+			Tests.Outils.Champ<System.Windows.Forms.NumericUpDown>(redim, "lPixUpDown").Value = 60;
+			Assert.Equal(20, Tests.Outils.Champ<System.Windows.Forms.NumericUpDown>(redim, "hPixUpDown").Value);
+			Assert.Equal(200, Tests.Outils.Champ<System.Windows.Forms.NumericUpDown>(redim, "lPrcUpDown").Value);
+			redim.Dispose();
+		}
 	}
 }
