@@ -125,7 +125,7 @@ namespace Gfx2
 			// 
 			this.operationBut.Location = new System.Drawing.Point(296, 88);
 			this.operationBut.Name = "operationBut";
-			this.operationBut.Size = new System.Drawing.Size(120, 24);
+			this.operationBut.Size = new System.Drawing.Size(120, 26);
 			this.operationBut.Text = "Opérations...";
 			this.operationBut.Click += new System.EventHandler(this.operationBut_Click);
 			// 
@@ -133,7 +133,7 @@ namespace Gfx2
 			// 
 			this.saveBut.Location = new System.Drawing.Point(296, 120);
 			this.saveBut.Name = "saveBut";
-			this.saveBut.Size = new System.Drawing.Size(120, 24);
+			this.saveBut.Size = new System.Drawing.Size(120, 26);
 			this.saveBut.Text = "Enregistrer...";
 			this.saveBut.Click += new System.EventHandler(this.saveBut_Click);
 			// 
