@@ -1973,6 +1973,14 @@ namespace Gfx2
 		}
 
 		/// <summary>
+		/// La force du gradient au pixel i.
+		/// </summary>
+		public static double normeGradient(int[][] grad,int i)
+		{
+			return Math.Sqrt((double)grad[0][i]*grad[0][i]+(double)grad[1][i]*grad[1][i]);
+		}
+
+		/// <summary>
 		/// Les gradients gardés d'un lancement à l'autre, avec les couleurs et la composante dont
 		/// ils viennent
 		/// </summary>

@@ -45,7 +45,7 @@ namespace Gfx2
 				for (int x = 0; x < w; x++)
 				{
 					int i = x + y * w;
-					double force = Math.Sqrt((double)grad[0][i] * grad[0][i] + (double)grad[1][i] * grad[1][i]) / 4;
+					double force = normeGradient(grad, i) / 4;
 					if ((force >= seuil) == invert) continue;
 					// Le tube suit le contour, en travers du gradient.
 					double angle = Math.Atan2(grad[1][i], grad[0][i]) + Math.PI / 2;

@@ -57,7 +57,7 @@ namespace Gfx2
 				for (int x = 0; x < w; x += pas)
 				{
 					int i = x + y * w;
-					double force = Math.Sqrt((double)grad[0][i] * grad[0][i] + (double)grad[1][i] * grad[1][i]);
+					double force = normeGradient(grad, i);
 					// Les aplats n'ont pas de direction : seul le hasard y pose des traits.
 					if (force == 0 && dispo != 2) continue;
 					double angle = Math.Atan2(grad[1][i], grad[0][i]);

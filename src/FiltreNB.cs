@@ -28,16 +28,9 @@ namespace Gfx2
 		/// </summary>
 		public static int niveauDeGris(Color c, int compo)
 		{
-			switch (compo)
-			{
-				case 0: return c.R;
-				case 1: return c.G;
-				case 2: return c.B;
-				case 3: return (int)(c.GetSaturation() * 255);
-				case 4: return (int)(c.GetBrightness() * 255);
-				case 5: return (int)(c.GetHue() * 255 / 360);
-				default: return Math.Max(Math.Min(c.R, c.G), Math.Min(Math.Max(c.R, c.G), c.B));
-			}
+			if (compo >= 0 && compo <= 5) return composante(c, compo);
+			// La médiane des trois couleurs.
+			return Math.Max(Math.Min(c.R, c.G), Math.Min(Math.Max(c.R, c.G), c.B));
 		}
 
 		/// <summary>

@@ -66,7 +66,7 @@ namespace Gfx2
 				for (int x = 0; x < w; x += pas)
 				{
 					int i = x + y * w;
-					double force = Math.Sqrt((double)grad[0][i] * grad[0][i] + (double)grad[1][i] * grad[1][i]);
+					double force = normeGradient(grad, i);
 					if (!dansLaZone(force)) continue;
 					double angle = anarco ? hasard.NextDouble() * 2 * Math.PI : Math.Atan2(grad[1][i], grad[0][i]) + Math.PI / 2;
 					trait(g, colTab[i], alpha, 1, x, y, (float)(x + longueur * Math.Cos(angle)), (float)(y + longueur * Math.Sin(angle)));
