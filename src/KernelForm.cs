@@ -201,11 +201,19 @@ namespace Gfx2
 		{
 			kernelDim = k.kerDim;
 			dimCombo.SelectedIndex = (k.kerDim - 3) / 2;
-			for (int i = 0; i < k.coeffs.Length; i++)
-				coeffTBox[(i / kernelDim) * DIM_MAX + i % kernelDim].Text = "" + k.coeffs[i];
+			setCoeffs(k.coeffs);
 			divCB.Checked = k.div;
 			divTBox.Text = "" + k.divVal;
 			majDivision();
+		}
+
+		/// <summary>
+		/// Montre les kernelDim² coefficients, ligne par ligne.
+		/// </summary>
+		protected void setCoeffs(int[] k)
+		{
+			for (int i = 0; i < k.Length; i++)
+				coeffTBox[(i / kernelDim) * DIM_MAX + i % kernelDim].Text = "" + k[i];
 		}
 
 		/// <summary>
@@ -264,7 +272,7 @@ namespace Gfx2
 					default: k[i] -= coeff; break;
 				}
 			}
-			setKernel(new KernelParam(k, kernelDim, divCB.Checked, (int)divVal));
+			setCoeffs(k);
 		}
 
 		/// <summary>
