@@ -162,11 +162,11 @@ namespace Gfx2
         #endregion
 
         /// <summary>
-        /// Disposing also closes the dialog, so this instance cannot be shown again.
+        /// Closing ends the modal dialog and leaves a dialog that showed it usable again.
         /// </summary>
         private void closeBut_Click(object sender, System.EventArgs e)
         {
-            this.Dispose();
+            this.Close();
         }
 
         /// <summary>

@@ -75,6 +75,46 @@ namespace Gfx2.Tests
 			Assert.False(Menu(main, "Effets").Enabled);
 		}
 
+		/// <summary>
+		/// Edition > Ouvrir comme l'utilisateur : le nom tapé dans la boîte puis son bouton Ouvrir.
+		/// Après le message d'erreur fermé par son bouton, la boîte s'ouvre encore.
+		/// </summary>
+		[Fact]
+		public void Ouvrir_ApresLeMessageDErreur_LaBoiteSOuvreEncore()
+		{
+			main = Demarrer();
+			string texte = Path.GetTempFileName();
+			File.WriteAllText(texte, "pas une image");
+			string[] fichiers = { texte, Fichier(Image(20, 10), ".bmp") };
+			int n = 0, messages = 0;
+			OpenFileDialog dlg = Champ<OpenFileDialog>(main, "openFileDialog1");
+			Timer boite = new Timer(), message = new Timer();
+			boite.Interval = message.Interval = 100;
+			boite.Tick += delegate
+			{
+				Form f = Champ<Form>(dlg, "form");
+				if (f == null || !f.Visible || !f.Enabled || n == fichiers.Length) return;
+				Champ<ComboBox>(dlg, "fileNameComboBox").Text = fichiers[n++];
+				Champ<Button>(dlg, "openSaveButton").PerformClick();
+			};
+			message.Tick += delegate
+			{
+				foreach (Form f in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast()))
+					if (f is GfxMessageForm && f.Visible) { messages++; Cliquer(f, "closeBut_Click"); }
+			};
+			boite.Start(); message.Start();
+			try
+			{
+				Cliquer(main, "ouvrirItem_Click");
+				Assert.Equal(1, messages);
+				Assert.Null(main.getMainImage());
+				Cliquer(main, "ouvrirItem_Click");
+			}
+			finally { boite.Dispose(); message.Dispose(); }
+			Assert.Equal(2, n);
+			Assert.Equal(new Size(20, 10), Courante(main).Size);
+		}
+
 		[Fact]
 		public void EnregistrerSous_EcritLImageAfficheeEnJpegOuSansCompression()
 		{
