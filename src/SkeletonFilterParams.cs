@@ -23,10 +23,13 @@ namespace Gfx2
 		}
 
 		/// <summary>
-		/// Leaves infoValues untouched, so no text is built for this filter.
+		/// The palier settings give the first line; colors holds the horizontal then the vertical
+		/// colour.
 		/// </summary>
 		public override void fillInfoValues()
 		{
+			palierParams.fillInfoValues();
+			this.infoValues = new string[] {palierParams.infoValues[0], "Epaisseur : "+epaisseur+" - Horizontal : "+horizontal+" - Vertical : "+vertical, "Couleurs : ", "Horizontales: "+colors[0].ToString()+" - Verticales: "+colors[1].ToString()};
 		}
 	}
 }

@@ -32,6 +32,12 @@ namespace Gfx2.Tests
 			Glisser(sk, "epaisseurBar", 5);
 			Assert.Equal(Color.ForestGreen.ToArgb(), Affichee(main).GetPixel(10, 5).ToArgb());
 			Assert.Equal(Color.Black.ToArgb(), Affichee(main).GetPixel(15, 5).ToArgb());
+			// Appliquer : l'action entre dans l'historique, que la liste relit, puis se ferme.
+			Cliquer(sk, "appliquerBut_Click");
+			Assert.True(sk.IsDisposed);
+			ListBox liste = Champ<ListBox>(main.getHistoriqueDBox(), "histoLBox");
+			Assert.Equal("1 Filtre Skeleton", liste.Items[0].ToString());
+			Assert.Contains("Epaisseur : 5", liste.Items[2].ToString());
 		}
 
 		[Fact]
