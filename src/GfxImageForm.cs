@@ -223,7 +223,6 @@ namespace Gfx2
 			// 
 			// GfxImageForm
 			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.AutoScroll = true;
 			this.BackColor = System.Drawing.Color.White;
 			this.ClientSize = new System.Drawing.Size(600, 450);

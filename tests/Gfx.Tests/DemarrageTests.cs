@@ -55,6 +55,8 @@ namespace Gfx2.Tests
 			Assert.Same(main, image.MdiParent);
 			Assert.True(Menu(main, "Effets").Enabled);
 			Assert.Equal(40, main.imageWidth);
+			// Montrée à sa taille dès l'ouverture, sans l'échelle de la police de la fenêtre.
+			Assert.Equal(new Size(40, 30), Champ<PictureBox>(image, "imagePicBox").Size);
 
 			string autre = Fichier(Image(20, 10), ".jpg");
 			Ouvrir(main, autre);
