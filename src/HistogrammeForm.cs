@@ -545,6 +545,7 @@ namespace Gfx2 {
 
 
 		private void okBut_Click(object sender, System.EventArgs e) {
+			this.Close();
 		}
 
 		private void rougePicBox_Paint(object sender, System.Windows.Forms.PaintEventArgs e) {

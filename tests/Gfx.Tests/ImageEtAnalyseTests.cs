@@ -116,6 +116,8 @@ namespace Gfx2.Tests
 			Assert.Equal(1, Champ<int[]>(histo, "histoG")[99]);
 			Assert.Equal(12, Champ<int[]>(histo, "coucheB").Length);
 			Assert.NotNull(Champ<PictureBox>(histo, "globalPicBox").Image);
+			Champ<Button>(histo, "okBut").PerformClick();
+			Assert.True(histo.IsDisposed);
 		}
 
 		[Fact]
