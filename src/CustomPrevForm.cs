@@ -84,7 +84,7 @@ namespace Gfx2
 			// 
 			this.noyauLbl.Location = new System.Drawing.Point(232, 16);
 			this.noyauLbl.Name = "noyauLbl";
-			this.noyauLbl.Size = new System.Drawing.Size(120, 24);
+			this.noyauLbl.Size = new System.Drawing.Size(120, 36);
 			this.noyauLbl.TabIndex = 2;
 			this.noyauLbl.Text = "Paramètrage du noyau";
 			this.noyauLbl.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -93,7 +93,7 @@ namespace Gfx2
 			// 
 			this.noyauBut.Location = new System.Drawing.Point(360, 16);
 			this.noyauBut.Name = "noyauBut";
-			this.noyauBut.Size = new System.Drawing.Size(24, 23);
+			this.noyauBut.Size = new System.Drawing.Size(24, 26);
 			this.noyauBut.TabIndex = 3;
 			this.noyauBut.Text = "*";
 			this.noyauBut.Click += new System.EventHandler(this.noyauBut_Click);
@@ -102,6 +102,7 @@ namespace Gfx2
 			// 
 			this.testBut.Location = new System.Drawing.Point(272, 144);
 			this.testBut.Name = "testBut";
+			this.testBut.Size = new System.Drawing.Size(75, 26);
 			this.testBut.TabIndex = 4;
 			this.testBut.Text = "Tester ça";
 			this.testBut.Click += new System.EventHandler(this.testBut_Click);

@@ -293,7 +293,7 @@ namespace Gfx2
 			// 
 			this.touchePersoBut.Location = new System.Drawing.Point(352, 168);
 			this.touchePersoBut.Name = "touchePersoBut";
-			this.touchePersoBut.Size = new System.Drawing.Size(88, 23);
+			this.touchePersoBut.Size = new System.Drawing.Size(88, 26);
 			this.touchePersoBut.TabIndex = 16;
 			this.touchePersoBut.Text = "Image perso";
 			this.touchePersoBut.Click += new System.EventHandler(this.touchePersoBut_Click);

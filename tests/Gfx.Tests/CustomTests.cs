@@ -66,6 +66,23 @@ namespace Gfx2.Tests
 			Assert.Equal(255 / 10, Courante(main).GetPixel(5, 5).B);
 		}
 
+		/// <summary>
+		/// Sous Mono, un bouton de moins de 23 pixels de haut, une fois la fenêtre mise à l'échelle,
+		/// est dessiné sans son texte ; le libellé du noyau se lit en entier. Touches aussi.
+		/// </summary>
+		[Fact]
+		public void BoutonsEtLibelle_AssezGrandsPourLeurTexte()
+		{
+			GfxMainForm main = DemarrerAvecImage(10, 10);
+			CustomPrevForm custom = Filtre<CustomPrevForm>(main, "Effets", "Custom");
+			Assert.InRange(Champ<Button>(custom, "noyauBut").Height, 23, 100);
+			Assert.InRange(Champ<Button>(custom, "testBut").Height, 23, 100);
+			Label libelle = Champ<Label>(custom, "noyauLbl");
+			Assert.InRange(libelle.Height, TextRenderer.MeasureText(libelle.Text, libelle.Font, new Size(libelle.Width, 0), TextFormatFlags.WordBreak).Height, 100);
+			TouchePrevForm touches = Filtre<TouchePrevForm>(main, "Effets", "Autres", "Touches");
+			Assert.InRange(Champ<Button>(touches, "touchePersoBut").Height, 23, 100);
+		}
+
 		[Fact]
 		public void Editeur_FermeIlEstARefaire()
 		{
