@@ -50,6 +50,10 @@ namespace Gfx2
 		{
 			image = im;
 			afficher();
+			// Le rectangle montré se reprend dans l'image telle qu'elle est maintenant (un filtre
+			// appliqué, un Annuler, un Refaire), dans ses bords si elle a rapetissé.
+			selectionRect = Rectangle.Intersect(selectionRect, new Rectangle(Point.Empty, im.Size));
+			if (selectionRect.IsEmpty) cleanUp(); else prendreSelection();
 		}
 
 		/// <summary>
@@ -70,11 +74,13 @@ namespace Gfx2
 		}
 
 		/// <summary>
-		/// Efface ce qui est dessiné sur l'image (la sélection).
+		/// Efface ce qui est dessiné sur l'image (la sélection) : sans rectangle, le filtre suivant
+		/// prend toute l'image.
 		/// </summary>
 		public void cleanUp()
 		{
 			selectionRect = Rectangle.Empty;
+			((GfxMainForm)MdiParent).oublierSelection();
 			imagePicBox.Invalidate();
 		}
 
@@ -171,15 +177,20 @@ namespace Gfx2
 			}
 		}
 
-		/// <summary>
-		/// Le rectangle relâché devient la sélection : sa zone, son image, ses couleurs et sa
-		/// place vont à la fenêtre principale.
-		/// </summary>
 		private void imagePicBox_MouseUp(object sender, MouseEventArgs e)
 		{
 			if (!traceEnCours) return;
 			imagePicBox_MouseMove(sender, e);
 			traceEnCours = false;
+			prendreSelection();
+		}
+
+		/// <summary>
+		/// Le rectangle devient la sélection : sa zone, son image, ses couleurs et sa place vont à
+		/// la fenêtre principale.
+		/// </summary>
+		protected void prendreSelection()
+		{
 			GfxMainForm main = (GfxMainForm)MdiParent;
 			Bitmap b = (Bitmap)imagePicBox.Image;
 			Color[] couleurs = GfxMainForm.bitmapToColTab(b);

@@ -19,5 +19,15 @@ namespace Gfx2
 				mainImage.cleanUp();
 			}
 		}
+
+		/// <summary>
+		/// Plus de zone sélectionnée, l'outil reste : le filtre prend toute l'image, posée en (0, 0).
+		/// </summary>
+		public void oublierSelection()
+		{
+			SelectionBitmap = null;
+			SelectionColors = null;
+			SelectionLocation = Point.Empty;
+		}
 	}
 }

@@ -45,10 +45,12 @@ namespace Gfx2
 		}
 
 		/// <summary>
-		/// Prend l'image à filtrer (l'image affichée ou la sélection) et ses couleurs.
+		/// Prend l'image à filtrer (l'image affichée ou la sélection) et ses couleurs. Un outil
+		/// choisi sans rectangle montré ne donne pas de sélection : toute l'image est prise.
 		/// </summary>
 		public void setImage(Bitmap b)
 		{
+			if (b == null) b = parent.getCouranteCopy();
 			originale = b;
 			courante = b;
 			imageColors = GfxMainForm.bitmapToColTab(b);

@@ -48,10 +48,44 @@ namespace Gfx2.Tests
 			Assert.Equal(dedans.R, dedans.B);
 			Assert.Equal(origine.GetPixel(1, 1).ToArgb(), Courante(main).GetPixel(1, 1).ToArgb());
 
+			// Le filtre suivant part des pixels que l'image a maintenant, puis de ceux d'avant
+			// après un Annuler.
+			nb = Filtre<NBPrevForm>(main, "Effets", "Couleurs", "Noir et blanc");
+			Assert.Equal(dedans.ToArgb(), Champ<Bitmap>(nb, "originale").GetPixel(1, 1).ToArgb());
+			Cliquer(nb, "annulerBut_Click");
+			Cliquer(main, "undoItem_Click");
+			nb = Filtre<NBPrevForm>(main, "Effets", "Couleurs", "Noir et blanc");
+			Assert.Equal(origine.GetPixel(3, 4).ToArgb(), Champ<Bitmap>(nb, "originale").GetPixel(1, 1).ToArgb());
+			Cliquer(nb, "annulerBut_Click");
+
 			Cliquer(main.outils, "RectangleBut_Click");
 			Assert.False(GfxMainForm.SelectionOn);
 			Cliquer(main, "outilsItem_Click");
 			Assert.Null(main.outils);
+		}
+
+		[Fact]
+		public void Outils_SansRectangleMontreLeFiltrePrendToutLImage()
+		{
+			GfxMainForm main = DemarrerAvecImage(12, 10);
+			Cliquer(main, "outilsItem_Click");
+			Cliquer(main.outils, "lassoBut_Click");
+			NBPrevForm nb = Filtre<NBPrevForm>(main, "Effets", "Couleurs", "Noir et blanc");
+			Assert.Equal(new Size(12, 10), Champ<Bitmap>(nb, "originale").Size);
+			Champ<RadioButton>(nb, "greenRB").Checked = true;
+			Cliquer(nb, "appliquerBut_Click");
+			Assert.Equal(Courante(main).GetPixel(11, 9).R, Courante(main).GetPixel(11, 9).B);
+
+			// Le rectangle effacé par un second clic sur Rect. n'est plus la sélection.
+			Cliquer(main.outils, "RectangleBut_Click");
+			GfxImageForm image = main.getMainImage();
+			Agir(image, "MouseDown", Souris(5, 6));
+			Agir(image, "MouseUp", Souris(2, 3));
+			Cliquer(main.outils, "RectangleBut_Click");
+			Cliquer(main.outils, "RectangleBut_Click");
+			nb = Filtre<NBPrevForm>(main, "Effets", "Couleurs", "Noir et blanc");
+			Assert.Equal(new Size(12, 10), Champ<Bitmap>(nb, "originale").Size);
+			Assert.True(GfxMainForm.SelectionLocation.IsEmpty);
 		}
 
 		[Fact]
