@@ -11,8 +11,7 @@ namespace Gfx2
 		public void initSelection()
 		{
 			SelectionOn = false;
-			SelectionBitmap = null;
-			SelectionColors = null;
+			oublierSelection();
 			GfxSelectionToolsForm.CurrentTool = -1;
 			if (mainImage != null)
 			{
