@@ -135,12 +135,12 @@ namespace Gfx2
 			s[0]=0;
 			s[1]=0;
 			s[2]=0;
-			// This loop runs from -x2 to x2 inclusive, one cell wider on each side than the
-			// Color[] overloads, e.g. kernelSide 3 gives -2..2 and 25 steps over a 9-entry kernel.
-			for(int i=-x2; i<=x2;i++)
+			// The window runs from -(x2-1) to x2-1 as in the Color[] overloads, e.g. kernelSide 3
+			// gives -1..1 and index b reaches 8.
+			for(int i=-x2+1; i<x2;i++)
 			{
-				a=-x2;
-				while(a <= x2)
+				a=-x2+1;
+				while(a < x2)
 				{
 					// Cells outside the image are skipped but b still advances, so each kernel
 					// weight stays tied to its window position.
@@ -1615,9 +1615,7 @@ namespace Gfx2
 					if( (x+a) >=0 && (y+i)>=0 && (x+a) < w && (y+i) < h)
 					{
 						c2=cTab[x+a+(y+i)*w];
-						// Unlike giveHueMax, hue is compared here in degrees (0 to 360), not
-						// rescaled to 0..255, so seuil must be given in degrees.
-						if(c2.GetHue() < min){c1=c2;min=(int)(c2.GetHue());}
+						if(c2.GetHue()*255/360 < min){c1=c2;min=(int)(c2.GetHue()*255/360);}
 						if(min == 0){return c1;}
 					}
 				}

@@ -120,8 +120,8 @@ namespace Gfx2
                     val = colTab[i].R % liquid;
                     j = 0;
                     // The scan stops at the first band where seuils[j] <= val < seuils[j+1]. If
-                    // val is in no band, SetPixel is not called and the pixel keeps its value from
-                    // when the bitmap was created.
+                    // val is in no band, the scan ends at details-1 and the pixel takes the last
+                    // slot, refColors[details].
                     for (; j < details - 1; j++)
                     {
                         if ((val >= seuils[j]) && (val < seuils[j + 1]))
@@ -130,7 +130,7 @@ namespace Gfx2
                             break;
                         }
                     }
-                    if (j == details)
+                    if (j == details - 1)
                     {
                         newBmp.SetPixel(i % w, i / w, refColors[details]);
                     }
@@ -179,7 +179,7 @@ namespace Gfx2
                             break;
                         }
                     }
-                    if (j == details)
+                    if (j == details - 1)
                     {
                         newBmp.SetPixel(i % w, i / w, refColors[details]);
                     }
@@ -225,7 +225,7 @@ namespace Gfx2
                             break;
                         }
                     }
-                    if (j == details)
+                    if (j == details - 1)
                     {
                         newBmp.SetPixel(i % w, i / w, refColors[details]);
                     }
@@ -271,7 +271,7 @@ namespace Gfx2
                             break;
                         }
                     }
-                    if (j == details)
+                    if (j == details - 1)
                     {
                         newBmp.SetPixel(i % w, i / w, refColors[details]);
                     }
@@ -317,7 +317,7 @@ namespace Gfx2
                             break;
                         }
                     }
-                    if (j == details)
+                    if (j == details - 1)
                     {
                         newBmp.SetPixel(i % w, i / w, refColors[details]);
                     }
@@ -363,7 +363,7 @@ namespace Gfx2
                             break;
                         }
                     }
-                    if (j == details)
+                    if (j == details - 1)
                     {
                         newBmp.SetPixel(i % w, i / w, refColors[details]);
                     }
@@ -410,7 +410,7 @@ namespace Gfx2
                             break;
                         }
                     }
-                    if (j == details)
+                    if (j == details - 1)
                     {
                         newBmp.SetPixel(i % w, i / w, refColors[details]);
                     }

@@ -148,17 +148,15 @@ namespace Gfx2
             //remplissage
             for (int i = 0; i < w * h; i++)
             {
-                // Only indices that are multiples of sizeMax.Width or sizeMax.Height keep their
-                // own value; all others become 0, so pixel 0 is visited many times. Example with
-                // sizes 10 and 8: i = 8 and i = 10 are kept, while i = 9 becomes 0. A zero size
-                // throws.
+                // Every index keeps its own value, so each pixel is visited once, in image order.
+                // A zero size throws.
                 if ((i % sizeMax.Width == 0) || (i % sizeMax.Height == 0))
                 {
                     fillTab[i] = i;
                 }
                 else
                 {
-                    fillTab[i] = 0;
+                    fillTab[i] = i;
                 }
                 if (i % 200 == 0)
                 {
@@ -199,8 +197,8 @@ namespace Gfx2
             //choix randomisé d'un index du tableau final
             for (; i < w * h; i++)
             {
-                //random de 0 à max-i
-                index = rand.Next(max);
+                //random de 0 à max
+                index = rand.Next(max + 1);
                 //ajout dans le tableau d'index
                 fillTab[i] = randTab[index];
                 //permutation du tableau pour éviter les doublons

@@ -7,7 +7,7 @@ namespace Gfx2
 	public class NBFilterParams : FilterParams
 	{
 		/// <summary>
-		/// Channel index, 0 to 5: red, green, blue, saturation, brightness, hue in that order.
+		/// Channel index, 0 to 6: red, green, blue, saturation, brightness, hue, median in that order.
 		/// </summary>
 		public int compo;
 
@@ -28,7 +28,8 @@ namespace Gfx2
 				case 3: str = new StringBuilder("Saturation"); break;
 				case 4: str = new StringBuilder("Brillance"); break;
 				case 5: str = new StringBuilder("Teinte"); break;
-				// Any value outside 0 to 5 is shown as red rather than failing.
+				case 6: str = new StringBuilder("Médiane"); break;
+				// Any value outside 0 to 6 is shown as red rather than failing.
 				default: str = new StringBuilder("Rouge"); break;
 			}
 			param1.Append("Composante = " + str.ToString());

@@ -77,6 +77,9 @@ namespace Gfx2.Tests
 			Assert.Equal(5, Champ<TrackBar>(patch, "minBar").Value);
 			Assert.Equal(new Size(5, 5), Champ<Size>(patch, "min"));
 			Assert.False(Identiques(Image(30, 30), Affichee(main)));
+			// Dans l'ordre normal, chaque pixel reçoit son motif : aucun ne reste transparent.
+			foreach (int c in Couleurs(Affichee(main)))
+				Assert.NotEqual(0, Color.FromArgb(c).A);
 		}
 
 		[Fact]
@@ -107,6 +110,10 @@ namespace Gfx2.Tests
 		{
 			GfxMainForm main = DemarrerAvecImage(20, 20);
 			ChromePrevForm chrome = Filtre<ChromePrevForm>(main, "Effets", "Autres", "Chrome");
+			// Au-delà du dernier seuil, le pixel prend la dernière couleur au lieu de rester transparent.
+			Glisser(chrome, "liquidBar", 150);
+			Glisser(chrome, "detailsBar", 2);
+			Assert.Equal(Color.Black.ToArgb(), Affichee(main).GetPixel(0, 9).ToArgb());
 			Glisser(chrome, "detailsBar", 20);
 			Assert.False(Identiques(Image(20, 20), Affichee(main)));
 			Cliquer(chrome, "appliquerBut_Click");

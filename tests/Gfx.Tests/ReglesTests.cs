@@ -67,6 +67,10 @@ namespace Gfx2.Tests
 			Assert.Equal(Color.FromArgb(255, 50, 60), sortie[4]);
 			sortie = new FiltreCustom(3, -1, new int[] { 1, 1, 1 }, noyau).filterSeq(Uni(Color.FromArgb(100, 50, 20), 9), 3, 3);
 			Assert.Equal(0, sortie[0].R);
+			// La somme sur une image Bitmap parcourt la même fenêtre que sur un tableau.
+			Bitmap b = new Bitmap(3, 3);
+			using (Graphics g = Graphics.FromImage(b)) g.Clear(Color.FromArgb(100, 50, 20));
+			Assert.Equal(new int[] { 150, 75, 30 }, new FiltreCustom(3, 1, new int[] { 1, 1, 1 }, noyau).sumKernel(1, 1, b));
 		}
 
 		[Fact]
