@@ -359,6 +359,8 @@ namespace Gfx2
 			GfxMainForm fp;
 
 			fp = (GfxMainForm)(this.MdiParent);
+			// Red is selected from the start without a map; applying it builds that map first.
+			if (model == null) redRB_CheckedChanged(redRB, EventArgs.Empty);
 			fp.getMainImage().setImage(model);
 			fp.setImageCourante(model);
 			fp.allowUndo(true);

@@ -1038,7 +1038,8 @@ namespace Gfx2
 		  if (!e.Cancel) {                           
 		  	 
   			try {
-				imageCourante = new Bitmap(openFileDialog1.FileName);
+				// A copy, so the file is not kept open and can be saved over.
+				using (Bitmap fichier = new Bitmap(openFileDialog1.FileName)) imageCourante = new Bitmap(fichier);
 				if (!mainImageCreated) {
 					mainImage = new GfxImageForm();
 					

@@ -89,6 +89,7 @@ namespace Gfx2
                 {
                     components.Dispose();
                 }
+                if (logo != null) logo.Dispose();
             }
             base.Dispose( disposing );
         }

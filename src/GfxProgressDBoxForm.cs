@@ -61,6 +61,7 @@ namespace Gfx2
                 {
                     components.Dispose();
                 }
+                this.gfxTimer.Dispose();
             }
             base.Dispose( disposing );
         }
@@ -194,6 +195,8 @@ namespace Gfx2
                 this.timeLbl.Text = "0 sec";
                 if(this.working != 1)
                 {
+                    this.min = 0;
+                    this.sec = 0;
                     this.working = 1;
                     this.gfxTimer.Enabled = true;
                 }

@@ -453,8 +453,9 @@ namespace Gfx2
         }
 
         /// <summary>
-        /// All three highlights are reset first, so at most one button shows as active. A second
-        /// click on the active tool turns selection off and asks the parent to clean up.
+        /// All three highlights are reset first, so at most one button shows as active, and the
+        /// chosen tool turns the others' flags off. A second click on the active tool turns
+        /// selection off and asks the parent to clean up.
         /// </summary>
         private void RectangleBut_Click(object sender, System.EventArgs e)
         {
@@ -475,6 +476,7 @@ namespace Gfx2
                 CurrentTool=0;
 
                 rectOn=true;
+                lassoOn=false; baguetteOn=false;
                 // Green at alpha 100 of 255 marks the active tool.
                 this.rectangleBut.BackColor = Color.FromArgb(100,Color.Green);
             }
@@ -502,6 +504,7 @@ namespace Gfx2
                 CurrentTool=1;
 
                 this.lassoOn=true;
+                rectOn=false; baguetteOn=false;
                 this.lassoBut.BackColor = Color.FromArgb(100,Color.Green);
             }
         }
@@ -528,6 +531,7 @@ namespace Gfx2
                 CurrentTool=2;
 
                 baguetteOn=true;
+                rectOn=false; lassoOn=false;
                 this.baguetteBut.BackColor = Color.FromArgb(100,Color.Green);
             }
         }

@@ -482,6 +482,7 @@ namespace Gfx2 {
 					break;
 			}
 			
+			if (this.globalPicBox.Image != null) this.globalPicBox.Image.Dispose();
 			this.globalPicBox.Image = bmp;
 		}
 		
@@ -514,7 +515,7 @@ namespace Gfx2 {
 				// Height-20 usable pixels. With Height 136 and zoom 10, a bin holding a tenth of
 				// the pixels reaches 116 px, the full axis. Multiplying before dividing keeps
 				// small counts from truncating to zero.
-				g.DrawLine(bPen, 10+i,pbox.Height-10,10+i,pbox.Height-10-(vals[i])*zoom*(pbox.Height-20)/(width*height));
+				g.DrawLine(bPen, 10+i,pbox.Height-10,10+i,pbox.Height-10-(int)((long)vals[i]*zoom*(pbox.Height-20)/(width*height)));
 			}
 			
 			bPen.Dispose();
@@ -532,7 +533,7 @@ namespace Gfx2 {
 			for(int i=0; i<256; i++) {
 				// Only a 2 px segment at each bar's top is drawn, so the three channels stay
 				// readable when overlaid.
-				g.DrawLine(bPen, 10+i,pbox.Height-10-(vals[i])*zoom*(pbox.Height-20)/(width*height)+2,10+i,pbox.Height-10-(vals[i])*zoom*(pbox.Height-20)/(width*height));
+				g.DrawLine(bPen, 10+i,pbox.Height-10-(int)((long)vals[i]*zoom*(pbox.Height-20)/(width*height))+2,10+i,pbox.Height-10-(int)((long)vals[i]*zoom*(pbox.Height-20)/(width*height)));
 			}
 			
 			bPen.Dispose();

@@ -65,6 +65,7 @@ namespace Gfx2
             {
                 actionList[curNum] = unDoneAction;
                 curNum++;
+                unDoneAction = null;
             }
         }
 
@@ -133,6 +134,7 @@ namespace Gfx2
         {
             actionList = null;
             curNum = 0;
+            unDoneAction = null;
             actionList = new ActionInfo[actionListMax];
             actionList[0] = new ActionInfo(new NBFilterParams(" -- Aucune action n'a été effectuée -- ", 0));
         }

@@ -55,7 +55,7 @@ namespace Gfx2
 		/// utilisation d'une commande MCI avancée
 		/// </summary>
 		[DllImport("winmm.dll")]
-			public static extern int mciSendCommand(uint wDeviceID, uint uMessage, uint dwParam1, ref object dwParam2);
+			public static extern int mciSendCommand(uint wDeviceID, uint uMessage, uint dwParam1, ref MCI_WAVE_SET_PARMS dwParam2);
 		/// <summary>
 		/// Récupère le niveau du volume en cours
 		/// </summary>
@@ -78,7 +78,7 @@ namespace Gfx2
 		/// Field order and widths must match the native MCI wave parameter block. Each ushort is
 		/// padded by a reserved ushort so the fields stay 32-bit aligned.
 		/// </summary>
-		struct MCI_WAVE_SET_PARMS
+		public struct MCI_WAVE_SET_PARMS
 		{
 			public uint dwCallback;
 			public uint dwTimeFormat;
@@ -182,14 +182,14 @@ namespace Gfx2
 		public void mciSetVolume(int VolumeL, int VolumeR)
 		{
 			int pvolume;
-			// Packs the two levels into one word, left shifted by 8. For example, L=3 and R=5
-			// gives 0x0305. Values above 255 overflow into the next byte.
-			pvolume = (VolumeL << 8) + VolumeR;
+			// Packs the two levels into one double word, left in the low 16 bits and right in the
+			// high 16. For example, L=3 and R=5 gives 0x00050003.
+			pvolume = (VolumeR << 16) + VolumeL;
 			// Opens a waveaudio device only to get an ID for waveOutSetVolume, then closes it
 			// straight after.
 			string temp = "open type waveaudio alias changevol";
 			mciSendString(temp, recordBuffer, 1024, 0);
-			pvolLevel = Convert.ToUInt32(pvolume);
+			pvolLevel = unchecked((uint)pvolume);
 			uint tempDeviceID = mciGetDeviceID("changevol");
 			waveOutSetVolume(tempDeviceID, pvolLevel);
 			mciSendString("close changevol", errorBuffer, 128, 0);			
@@ -204,9 +204,8 @@ namespace Gfx2
 		public void mciConvertWavMP3(string fileName,Boolean waitFlag)
 		{
 			// Calls the external lame encoder at 32 kbps, resampled to 22.05 kHz in mono. The
-			// output name swaps ".wav" for ".mp3", and every occurrence of that text in the path
-			// is replaced.
-			string param="-b 32 --resample 22.05 -m m \""+fileName+"\" \"" +fileName.Replace(".wav", ".mp3") +"\"";
+			// output name takes the extension ".mp3" in place of the file's own.
+			string param="-b 32 --resample 22.05 -m m \""+fileName+"\" \"" +Path.ChangeExtension(fileName, ".mp3") +"\"";
 			ProcessStartInfo psi=new ProcessStartInfo();
 			// lame.exe is found through the working directory or PATH, and Process.Start throws if
 			// it is missing.
@@ -347,11 +346,9 @@ namespace Gfx2
 			if (ret!=0) mciGetErrorString(ret, errorBuffer, 128);
 			// The alias must already be open; if the open above failed, the device ID is 0.
 			uint tempDeviceID = mciGetDeviceID("myvoice");
-			object tempStructure;
-			tempStructure=mciSetParams;
 				// Every listed flag names a field that must be set, and MCI_WAIT blocks until the
 				// device applies them.
-				ret=mciSendCommand(tempDeviceID, MCI_SET, MCI_WAIT | MCI_WAVE_SET_FORMATTAG | MCI_WAVE_SET_BITSPERSAMPLE | MCI_WAVE_SET_CHANNELS | MCI_WAVE_SET_SAMPLESPERSEC | MCI_WAVE_SET_AVGBYTESPERSEC | MCI_WAVE_SET_BLOCKALIGN, ref tempStructure);
+				ret=mciSendCommand(tempDeviceID, MCI_SET, MCI_WAIT | MCI_WAVE_SET_FORMATTAG | MCI_WAVE_SET_BITSPERSAMPLE | MCI_WAVE_SET_CHANNELS | MCI_WAVE_SET_SAMPLESPERSEC | MCI_WAVE_SET_AVGBYTESPERSEC | MCI_WAVE_SET_BLOCKALIGN, ref mciSetParams);
 			if (ret!=0) mciGetErrorString(ret, errorBuffer, 128);
 		}
 	}

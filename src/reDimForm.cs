@@ -535,8 +535,8 @@ namespace Gfx2
 					if (ratioCB.Checked)
 						{
 						// When ratioCourant equals ratioIni, this gives hPrc equal to lPrc, so
-						// both sides are scaled alike.
-						res = (int)(lPrc*(ratioCourant/ratioIni));
+						// both sides are scaled alike; a larger proportion gives a smaller hPrc.
+						res = (int)(lPrc*(ratioIni/ratioCourant));
 						if (res > MAXPRCSIZE)
 							{
 							res = MAXPRCSIZE;
@@ -572,7 +572,7 @@ namespace Gfx2
 					hPix = res;
 					if (ratioCB.Checked)
 						{
-						res = (int)(hPrc*(ratioIni/ratioCourant));
+						res = (int)(hPrc*(ratioCourant/ratioIni));
 						if (res > MAXPRCSIZE)
 							{
 							res = MAXPRCSIZE;
@@ -599,7 +599,7 @@ namespace Gfx2
 				// A change of proportion keeps the width percentage and recomputes only the
 				// height.
 				case 4:
-					res = (int)(lPrc*(ratioCourant/ratioIni));
+					res = (int)(lPrc*(ratioIni/ratioCourant));
 					if (res > MAXPRCSIZE)
 						{
 						res = MAXPRCSIZE;

@@ -86,6 +86,11 @@ namespace Gfx2.Tests
 			nb = Filtre<NBPrevForm>(main, "Effets", "Couleurs", "Noir et blanc");
 			Assert.Equal(new Size(12, 10), Champ<Bitmap>(nb, "originale").Size);
 			Assert.True(GfxMainForm.SelectionLocation.IsEmpty);
+			// Lasso puis Rect. : c'est le rectangle qui est choisi.
+			Cliquer(main.outils, "lassoBut_Click");
+			Cliquer(main.outils, "RectangleBut_Click");
+			Assert.Equal(0, GfxSelectionToolsForm.CurrentTool);
+			Assert.True(GfxMainForm.SelectionOn);
 		}
 
 		[Fact]
@@ -131,6 +136,9 @@ namespace Gfx2.Tests
 			GfxMainForm main = DemarrerAvec(Point(4, 4, Color.FromArgb(0, 250, 0), 0, 0, Color.Black));
 			Menu(main, "Analyse", "Carte").PerformClick();
 			GfxAnalyseForm carte = Ouverte<GfxAnalyseForm>();
+			// Valider tout de suite prend la carte du rouge, la composante cochée d'emblée.
+			Cliquer(carte, "anaBut_Click");
+			Assert.Equal(Color.DarkBlue.ToArgb(), Courante(main).GetPixel(2, 2).ToArgb());
 			Champ<RadioButton>(carte, "greenRB").Checked = true;
 			Color vert = Affichee(main).GetPixel(2, 2);
 			Assert.NotEqual(Color.FromArgb(0, 250, 0).ToArgb(), vert.ToArgb());
@@ -166,6 +174,14 @@ namespace Gfx2.Tests
 			Assert.True(liste.Items.Count < lignes);
 			Cliquer(main, "redoItem_Click");
 			Assert.Equal(lignes, liste.Items.Count);
+			// Une action refaite ne se refait pas deux fois, ni après une remise à zéro.
+			Historique historique = main.getMainImage().getHistorique();
+			historique.redoLastAction();
+			Assert.Equal(1, historique.getActionNumber());
+			historique.undoLastAction();
+			historique.resetAll();
+			historique.redoLastAction();
+			Assert.Equal(0, historique.getActionNumber());
 		}
 
 		[Fact]
@@ -178,6 +194,15 @@ namespace Gfx2.Tests
 			Assert.Equal(200, Champ<NumericUpDown>(redim, "hPrcUpDown").Value);
 			Cliquer(redim, "okBut_Click");
 			Assert.Equal(new Size(60, 40), Courante(main).Size);
+			// Une proportion choisie de 3 pour 1 se garde quel que soit le pourcentage modifié.
+			redim = new ReDimForm(main, new Size(30, 20));
+			Champ<NumericUpDown>(redim, "ratioUpDown").Value = 300;
+			Assert.Equal(10, Champ<NumericUpDown>(redim, "hPixUpDown").Value);
+			Champ<NumericUpDown>(redim, "lPrcUpDown").Value = 200;
+			Assert.Equal(20, Champ<NumericUpDown>(redim, "hPixUpDown").Value);
+			Champ<NumericUpDown>(redim, "hPrcUpDown").Value = 50;
+			Assert.Equal(30, Champ<NumericUpDown>(redim, "lPixUpDown").Value);
+			redim.Dispose();
 		}
 	}
 }
