@@ -576,14 +576,15 @@ namespace Gfx2
 			if(dlg == DialogResult.OK)
 			{
 				// The bars are moved only when this colour is the one selected by the radio
-				// buttons. Otherwise only the colour and swatch change, and the filter is not
-				// rerun.
+				// buttons. Otherwise only the colour and swatch change; the filter is rerun either
+				// way.
 				if(refColRB.Checked)
 					setColor(refColorDialog.Color,true,Gfx2.AdaptateurPrevForm.RefColor);
 				else
 				{
 					refColor = refColorDialog.Color;
 					refColorPicBox.BackColor = refColor;
+					launchFilter();
 				}
 			}
 		}
@@ -614,6 +615,7 @@ namespace Gfx2
 				{
 					newColor = newColorDialog.Color;
 					newColorPicBox.BackColor = newColor;
+					launchFilter();
 				}
 			}
 		}

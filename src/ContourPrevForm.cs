@@ -177,8 +177,8 @@ namespace Gfx2
 			// 
 			// vPicBox
 			// 
-			this.vPicBox.BackColor = System.Drawing.Color.YellowGreen;
-			this.vPicBox.Location = new System.Drawing.Point(440, 152);
+			this.vPicBox.BackColor = System.Drawing.Color.ForestGreen;
+			this.vPicBox.Location = new System.Drawing.Point(440, 176);
 			this.vPicBox.Name = "vPicBox";
 			this.vPicBox.Size = new System.Drawing.Size(16, 16);
 			this.vPicBox.TabIndex = 41;
@@ -187,8 +187,8 @@ namespace Gfx2
 			// 
 			// hPicBox
 			// 
-			this.hPicBox.BackColor = System.Drawing.Color.ForestGreen;
-			this.hPicBox.Location = new System.Drawing.Point(440, 176);
+			this.hPicBox.BackColor = System.Drawing.Color.YellowGreen;
+			this.hPicBox.Location = new System.Drawing.Point(440, 152);
 			this.hPicBox.Name = "hPicBox";
 			this.hPicBox.Size = new System.Drawing.Size(16, 16);
 			this.hPicBox.TabIndex = 42;

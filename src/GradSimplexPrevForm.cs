@@ -45,6 +45,7 @@ namespace Gfx2
       force = 0;
       compo=0;
       detail=5;
+      selectedMarque=-1;
       marquesXCoord = new double[detail];
       seuils= new int[detail];
       // The bar image must exist before setInitMarques, since drawBar draws into
@@ -199,7 +200,7 @@ namespace Gfx2
       this.detailBar.Size = new System.Drawing.Size(280, 45);
       this.detailBar.TabIndex = 14;
       this.detailBar.TickFrequency = 15;
-      this.detailBar.Value = 15;
+      this.detailBar.Value = 5;
       this.detailBar.MouseUp += new System.Windows.Forms.MouseEventHandler(this.someBar_MouseUp);
       this.detailBar.Scroll += new System.EventHandler(this.detailBar_Scroll);
       // 
@@ -317,6 +318,7 @@ namespace Gfx2
       detail=(int)detailUpDown.Value;
       detailBar.Value=detail;
       setInitMarques(detail);
+      simplexPicBox.Enabled = detail != 1 && detail <= 85;
     }
 
     private void GradSimplexPrevForm_Load(object sender, System.EventArgs e)
@@ -435,12 +437,14 @@ namespace Gfx2
       double pasInitial=5;
       // Parcours des marques à ajouter
       marquesXCoord=new double[nbM];
+      seuils=new int[nbM];
       for(i=0;i<nbM;i++)
       {
 	// Marks are spaced evenly in nbM+1 gaps, so no mark sits on either end. For Width 288 and nbM
 	// 5, the gap is 278/6 ≈ 46.3 and the marks fall at about 51.3, 97.7, 144, 190.3 and 236.7.
 	marquesNewXCoord[i]=(double)(pasInitial+(double)largeurBarre/(double)(nbM+1));
 	marquesXCoord[i]=marquesNewXCoord[i];
+	seuils[i]=(int)((marquesXCoord[i]-5)*255/(simplexPicBox.Width-10));
 	pasInitial+=(double)largeurBarre/(double)(nbM+1);
       }
 

@@ -455,6 +455,7 @@ namespace Gfx2
 					c2CB.Enabled = e;
 					lo2TBox.Enabled = e;
 					ep2TBox.Enabled = e;
+					a2TBox.Enabled = e;
 					c2diagGaucheCB.Enabled = e;
 					c2diagDroiteCB.Enabled = e;
 					c2horizontalCB.Enabled = e;
@@ -464,6 +465,7 @@ namespace Gfx2
 					c3CB.Enabled = e;
 					lo3TBox.Enabled = e;
 					ep3TBox.Enabled = e;
+					a3TBox.Enabled = e;
 					c3diagGaucheCB.Enabled = e;
 					c3diagDroiteCB.Enabled = e;
 					c3horizontalCB.Enabled = e;

@@ -283,11 +283,11 @@ namespace Gfx2
 			Cursor.Current = Cursors.WaitCursor;
 			if (Fimp == null)
 			{
-				Fimp = new FiltreImpressionniste(longueur, epaisseur, directions, false);
+				Fimp = new FiltreImpressionniste(longueur, epaisseur, directions, choixTouche == 1);
 			}
 			else
 			{
-				Fimp.setNewParameters(longueur, epaisseur, directions, false);
+				Fimp.setNewParameters(longueur, epaisseur, directions, choixTouche == 1);
 			}
 			filtre = Fimp;
 			Fimp.setProgressInterval(0.0, 100.0);
@@ -326,17 +326,20 @@ namespace Gfx2
 
                     if (Fimp == null)
                     {
-                        Fimp = new FiltreImpressionniste(longueur, epaisseur, directions, false);
+                        Fimp = new FiltreImpressionniste(longueur, epaisseur, directions, choixTouche == 1);
                     }
                     else
                     {
-                        Fimp.setNewParameters(longueur, epaisseur, directions, false);
+                        Fimp.setNewParameters(longueur, epaisseur, directions, choixTouche == 1);
                     }
                     filtre = Fimp;
                     Fimp.setProgressInterval(0.0, 100.0);
 					courante = doFilter(Fimp, imageColors, originale.Width, originale.Height, true);
 					showImage(courante);
-					parent.showImage(courante);
+					if (GfxMainForm.SelectionOn)
+						parent.showImage(drawSelection(courante));
+					else
+						parent.showImage(courante);
 				}
 				else
 				{

@@ -67,13 +67,13 @@ namespace Gfx2
 			Point[] loc= new Point[3];
 
 			// Layer locations are centres, so half the size is subtracted to get the top-left
-			// corner before measuring from the target. The scale is integer division and is
-			// truncated before multiplying. With a 100-wide layer and a 250-wide image the factor
-			// is 2, so a centre X of 160 and a target X of 50 give (160-50-50)*2 = 120. Y is
-			// negated so that upward moves come out positive.
-			loc[0]= new Point((cadresLocation[0].X-cadreSize.Width/2-cadreFinLocation.X)*(GfxMainForm.mainForm.imageWidth/cadreSize.Width),-(cadresLocation[0].Y-cadreSize.Height/2-cadreFinLocation.Y)*(GfxMainForm.mainForm.imageHeight/cadreSize.Height));
-			loc[1]= new Point((cadresLocation[1].X-cadreSize.Width/2-cadreFinLocation.X)*(GfxMainForm.mainForm.imageWidth/cadreSize.Width),-(cadresLocation[1].Y-cadreSize.Height/2-cadreFinLocation.Y)*(GfxMainForm.mainForm.imageHeight/cadreSize.Height));
-			loc[2]= new Point((cadresLocation[2].X-cadreSize.Width/2-cadreFinLocation.X)*(GfxMainForm.mainForm.imageWidth/cadreSize.Width),-(cadresLocation[2].Y-cadreSize.Height/2-cadreFinLocation.Y)*(GfxMainForm.mainForm.imageHeight/cadreSize.Height));
+			// corner before measuring from the target. The distance is multiplied by the image
+			// size before dividing by the layer size. With a 100-wide layer and a 250-wide image, a
+			// centre X of 160 and a target X of 50 give (160-50-50)*250/100 = 150. Y is negated so
+			// that upward moves come out positive.
+			loc[0]= new Point((cadresLocation[0].X-cadreSize.Width/2-cadreFinLocation.X)*GfxMainForm.mainForm.imageWidth/cadreSize.Width,-(cadresLocation[0].Y-cadreSize.Height/2-cadreFinLocation.Y)*GfxMainForm.mainForm.imageHeight/cadreSize.Height);
+			loc[1]= new Point((cadresLocation[1].X-cadreSize.Width/2-cadreFinLocation.X)*GfxMainForm.mainForm.imageWidth/cadreSize.Width,-(cadresLocation[1].Y-cadreSize.Height/2-cadreFinLocation.Y)*GfxMainForm.mainForm.imageHeight/cadreSize.Height);
+			loc[2]= new Point((cadresLocation[2].X-cadreSize.Width/2-cadreFinLocation.X)*GfxMainForm.mainForm.imageWidth/cadreSize.Width,-(cadresLocation[2].Y-cadreSize.Height/2-cadreFinLocation.Y)*GfxMainForm.mainForm.imageHeight/cadreSize.Height);
 
 			return loc;
 		}
@@ -128,6 +128,7 @@ namespace Gfx2
 				}
 				// The 50 alpha keeps the lower layers visible through the upper ones.
 				g.FillRectangle(brush,loc.X-cadreSize.Width/2,loc.Y-cadreSize.Height/2,cadreSize.Width,cadreSize.Height);		
+				brush.Dispose();
 			}
 
 			for(i=2;i>=0;i--)						//Draw the Red,Green or Blue labels on top of the layers
@@ -154,9 +155,10 @@ namespace Gfx2
 				}
 				// The label sits in a 20x20 box centred on the layer centre.
 				g.DrawString(txt,font,brush,new RectangleF(loc.X-10,loc.Y-10,20,20));
+				brush.Dispose();
 			}
 
-			brush.Dispose();
+			font.Dispose();
 		}
 
 		protected override void	OnPaint(PaintEventArgs	pe)

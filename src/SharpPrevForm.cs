@@ -36,7 +36,8 @@ namespace Gfx2
 			//
 			InitializeComponent();
 			lumi = 0;
-			force = 0;
+			// The inverted force bar starts at 0, which means force 50.
+			force = 50;
 			division = 1;
 			// Each entry is 1 when that channel's box is checked and 0 otherwise. All start at 1
 			// to match the checked boxes.
@@ -220,12 +221,12 @@ namespace Gfx2
 				division = 1;
 			// The divisor is the kernel sum plus lumi. For example, force 30 and lumi 2 give 32.
 			division += lumi;
-			// A divisor at or below zero becomes 1/lumi when lumi is non-zero, otherwise 1. For
-			// example, force 0 with lumi -3 gives -1/3.
+			// A divisor at or below zero becomes 1/|lumi| when lumi is non-zero, otherwise 1. For
+			// example, force 0 with lumi -3 gives 1/3.
 			if (division <= 0)	//Evite une division par 0
 			{
 				if (lumi != 0)	//Evite de diver par 0
-					division = 1.0/lumi;
+					division = 1.0/Math.Abs(lumi);
 				else
 					division = 1;
 			}

@@ -139,7 +139,7 @@ namespace Gfx2
             this.detailBar.Size = new System.Drawing.Size(224, 45);
             this.detailBar.TabIndex = 6;
             this.detailBar.TickFrequency = 15;
-            this.detailBar.Value = 15;
+            this.detailBar.Value = 5;
             this.detailBar.MouseUp += new System.Windows.Forms.MouseEventHandler(this.detailBar_MouseUp);
             this.detailBar.Scroll += new System.EventHandler(this.detailBar_Scroll);
             // 
@@ -283,6 +283,8 @@ namespace Gfx2
 		{
 			detail = (int)detailUpDown.Value;
 			detailBar.Value = detail;
+			setInitMarques(detail);
+			simplexPicBox.Enabled = detail != 1 && detail <= 85;
 		}
 
 		private void compoCombo_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -384,11 +386,13 @@ namespace Gfx2
 			int len = simplexPicBox.Width - 10;
 			double pas = 5;
 			marquesXCoord = new double[nbM];
+			seuils = new int[nbM];
 
 			for(i = 0; i < nbM; i++)
 			{
 				distances[i] = (double)(pas + (double)len / (double)(nbM + 1));
 				marquesXCoord[i] = distances[i];
+				seuils[i] = (int)(((double)(marquesXCoord[i] - 5)) * 255 / ((double)(simplexPicBox.Width - 10)));
 				pas += (double)len / (double)(nbM + 1);
 			}
 			drawBar(distances, nbM);

@@ -25,6 +25,10 @@ namespace Gfx2.Tests
 			Champ<CheckBox>(peinture, "horizontalCB").Checked = true;
 			Glisser(peinture, "longueurBar", 7);
 			Assert.True(Melangee(Affichee(main)));
+			// Le style chaotique choisi passe au filtre.
+			Champ<ComboBox>(peinture, "toucheCombo").SelectedIndex = 1;
+			Glisser(peinture, "longueurBar", 7);
+			Assert.True(Champ<bool>(Champ(peinture, "Fimp"), "chaotique"));
 			Cliquer(peinture, "appliquerBut_Click");
 			Assert.True(Melangee(Courante(main)));
 		}
@@ -43,6 +47,9 @@ namespace Gfx2.Tests
 			Appeler(splitter, "rgb_MouseUp", couches, new MouseEventArgs(MouseButtons.Left, 1, 135, 115, 0));
 			Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), Affichee(main).GetPixel(60, 40).ToArgb());
 			Assert.Equal(Color.FromArgb(0, 255, 255).ToArgb(), Affichee(main).GetPixel(50, 50).ToArgb());
+			// Sur une image de 150, le cadre tiré de 10 décale la couche de 15.
+			Ouvrir(main, Fichier(Image(150, 150), ".bmp"));
+			Assert.Equal(new Point(15, 15), couches.getRGBLocation()[0]);
 		}
 
 		[Fact]
@@ -50,6 +57,14 @@ namespace Gfx2.Tests
 		{
 			GfxMainForm main = DemarrerAvec(Moities(20, 10, Color.Black, Color.White));
 			GradSimplexPrevForm relief = Filtre<GradSimplexPrevForm>(main, "Effets", "Artistiques", "relief et red. palette");
+			// Compte changé aux flèches puis composante choisie : le filtre coupe aux marques.
+			Champ<NumericUpDown>(relief, "detailUpDown").Value = 2;
+			Champ<ComboBox>(relief, "compoCombo").SelectedIndex = 1;
+			Assert.NotEqual(Affichee(main).GetPixel(2, 5), Affichee(main).GetPixel(17, 5));
+			// Une seule marque ne se tire pas.
+			Champ<NumericUpDown>(relief, "detailUpDown").Value = 1;
+			Assert.False(Champ<PictureBox>(relief, "simplexPicBox").Enabled);
+			Champ<NumericUpDown>(relief, "detailUpDown").Value = 5;
 			Glisser(relief, "forceBar", 200);
 			Assert.Equal(Color.Black.ToArgb(), Affichee(main).GetPixel(2, 5).ToArgb());
 			Assert.Equal(Color.White.ToArgb(), Affichee(main).GetPixel(17, 5).ToArgb());

@@ -33,11 +33,19 @@ namespace Gfx2.Tests
 		{
 			GfxMainForm main = DemarrerAvec(Point(9, 9, Color.FromArgb(100, 100, 100), 4, 4, Color.FromArgb(150, 150, 150)));
 			SharpPrevForm sharp = Filtre<SharpPrevForm>(main, "Effets", "Classiques", "Accentuation");
+			// La barre de force à 0 vaut une force de 50, dès la première case décochée.
+			Champ<CheckBox>(sharp, "rougeCB").Checked = false;
+			Assert.Equal((50 * 100 + 8 * (7 * 100 + 150) - 4 * 16 * 100) / 50, Affichee(main).GetPixel(3, 4).G);
+			Champ<CheckBox>(sharp, "rougeCB").Checked = true;
 			Glisser(sharp, "forceBar", 30);
 			// Le point s'étend sur l'anneau intérieur, l'anneau extérieur s'assombrit.
 			Assert.Equal((20 * 100 + 8 * (7 * 100 + 150) - 4 * 16 * 100) / 20, Affichee(main).GetPixel(3, 4).R);
 			Assert.True(Affichee(main).GetPixel(2, 4).R < 100);
 			Assert.Equal(100, Affichee(main).GetPixel(0, 8).R);
+			// Une luminosité négative au-delà de la force éclaircit au lieu de noircir.
+			Glisser(sharp, "forceBar", 50);
+			Glisser(sharp, "lumiBar", -3);
+			Assert.Equal(255, Affichee(main).GetPixel(3, 4).R);
 		}
 
 		[Fact]
@@ -54,6 +62,10 @@ namespace Gfx2.Tests
 			Color bord = Affichee(main).GetPixel(5, 3);
 			Assert.Equal(Filtre.melange(Color.White, Color.YellowGreen, 150), bord);
 			Assert.Equal(Color.Black.ToArgb(), Affichee(main).GetPixel(1, 3).ToArgb());
+			// La pastille à côté de « Horizontale » montre et change la couleur horizontale.
+			PictureBox pastille = Champ<PictureBox>(contour, "hPicBox");
+			Assert.Equal(Champ<CheckBox>(contour, "hCB").Top, pastille.Top);
+			Assert.Equal(Champ<ColorDialog>(contour, "hColorDialog").Color, pastille.BackColor);
 		}
 
 		[Fact]
@@ -85,6 +97,15 @@ namespace Gfx2.Tests
 		{
 			GfxMainForm main = DemarrerAvecImage(40, 30);
 			SimplexPrevForm simplex = Filtre<SimplexPrevForm>(main, "Effets", "Couleurs", "Réduction palette");
+			// Une composante choisie avant tout glissement coupe déjà aux marques montrées.
+			Champ<ComboBox>(simplex, "compoCombo").SelectedIndex = 2;
+			Assert.True(Couleurs(Affichee(main)).Count > 1);
+			// Le nombre changé aux flèches redispose les marques que le filtre suit.
+			Champ<NumericUpDown>(simplex, "detailUpDown").Value = 2;
+			Appeler(simplex, "detailUpDown_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+			Assert.Equal(2, Couleurs(Affichee(main)).Count);
+			Champ<NumericUpDown>(simplex, "detailUpDown").Value = 5;
+			Champ<ComboBox>(simplex, "compoCombo").SelectedIndex = 0;
 			Appeler(simplex, "detailBar_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 			HashSet<int> couleurs = new HashSet<int>();
 			for (int x = 0; x < 40; x++)
@@ -141,6 +162,12 @@ namespace Gfx2.Tests
 			Assert.Equal(Color.FromArgb(150, 80, 100).ToArgb(), Affichee(main).GetPixel(2, 2).ToArgb());
 			Champ<CheckBox>(ad, "vertCB").Checked = false;
 			Assert.Equal(100, Affichee(main).GetPixel(2, 2).G);
+			// La couleur que les barres ne montrent pas, prise à la boîte, relance aussi le filtre.
+			ChoisirCouleur(ad, "newColorDialog", Color.FromArgb(200, 80, 100), "newColorPicBox_Click");
+			Assert.Equal(200, Affichee(main).GetPixel(2, 2).R);
+			Champ<RadioButton>(ad, "newColRB").Checked = true;
+			ChoisirCouleur(ad, "refColorDialog", Color.FromArgb(50, 100, 100), "refColorPicBox_Click");
+			Assert.Equal(250, Affichee(main).GetPixel(2, 2).R);
 		}
 
 		[Fact]

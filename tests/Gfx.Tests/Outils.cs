@@ -199,6 +199,25 @@ namespace Gfx2.Tests
 		/// <summary>
 		/// Fait glisser une barre jusqu'à la valeur puis la relâche.
 		/// </summary>
+		/// <summary>
+		/// Le clic qui ouvre la boîte de couleurs de la fenêtre, la couleur choisie, puis OK.
+		/// </summary>
+		public static void ChoisirCouleur(Form f, string boite, Color couleur, string gestionnaire)
+		{
+			ColorDialog dlg = Champ<ColorDialog>(f, boite);
+			dlg.Color = couleur;
+			Timer ok = new Timer();
+			ok.Interval = 100;
+			ok.Tick += delegate
+			{
+				Form d = Champ<Form>(dlg, "form");
+				if (d != null && d.Visible) d.DialogResult = DialogResult.OK;
+			};
+			ok.Start();
+			try { Cliquer(f, gestionnaire); }
+			finally { ok.Dispose(); }
+		}
+
 		public static void Glisser(Form f, string barre, int valeur, string relache = "someBar_MouseUp")
 		{
 			TrackBar b = Champ<TrackBar>(f, barre);
