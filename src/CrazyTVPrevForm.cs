@@ -129,9 +129,15 @@ namespace Gfx2
 			// bruitUpDown
 			// 
 			this.bruitUpDown.Location = new System.Drawing.Point(288, 128);
+			this.bruitUpDown.Maximum = new System.Decimal(new int[] {
+				  98,
+				  0,
+				  0,
+				  0});
 			this.bruitUpDown.Name = "bruitUpDown";
 			this.bruitUpDown.Size = new System.Drawing.Size(62, 23);
 			this.bruitUpDown.TabIndex = 6;
+			this.bruitUpDown.ValueChanged += new System.EventHandler(this.bruitUpDown_ValueChanged);
 			// 
 			// bruitBar
 			// 
@@ -188,6 +194,7 @@ namespace Gfx2
 				  0,
 				  0,
 				  0});
+			this.forceUpDown.ValueChanged += new System.EventHandler(this.forceUpDown_ValueChanged);
 			// 
 			// CrazyTVPrevForm
 			// 
@@ -294,6 +301,24 @@ namespace Gfx2
 
 		private void forceBar_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
 			launchFilter();					
+		}
+
+		/// <summary>
+		/// A value typed in a box moves its bar and reruns the filter; a value the bar has just
+		/// written is already in the field, so dragging still filters only on release.
+		/// </summary>
+		private void bruitUpDown_ValueChanged(object sender, System.EventArgs e) {
+			if(bruit == (int) bruitUpDown.Value) return;
+			bruit = (int) bruitUpDown.Value;
+			bruitBar.Value = bruit;
+			launchFilter();
+		}
+
+		private void forceUpDown_ValueChanged(object sender, System.EventArgs e) {
+			if(force == (int) forceUpDown.Value) return;
+			force = (int) forceUpDown.Value;
+			forceBar.Value = force;
+			launchFilter();
 		}
 	}
 }

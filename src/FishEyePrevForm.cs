@@ -157,10 +157,10 @@ namespace Gfx2
 			// 
 			this.forceUpDown.Location = new System.Drawing.Point(408, 128);
 			this.forceUpDown.Minimum = new System.Decimal(new int[] {
-																		100,
 																		0,
 																		0,
-																		-2147483648});
+																		0,
+																		0});
 			this.forceUpDown.Name = "forceUpDown";
 			this.forceUpDown.Size = new System.Drawing.Size(48, 23);
 			this.forceUpDown.TabIndex = 9;
@@ -245,6 +245,7 @@ namespace Gfx2
 		protected void drawCenter(Point c) {
 			// Drawing on a copy keeps the crosshair off bmp, so each redraw starts from the clean
 			// background.
+			if (centerPicBox.Image != null) centerPicBox.Image.Dispose();
 			centerPicBox.Image= new Bitmap(bmp);
 			Graphics g= Graphics.FromImage(centerPicBox.Image);
 			Pen pen = new Pen(Color.YellowGreen);
@@ -255,6 +256,7 @@ namespace Gfx2
 
 			centerPicBox.Invalidate();
 			pen.Dispose();
+			g.Dispose();
 		}
 
 		private void FishEyePrevForm_Closing(object sender, CancelEventArgs e) {

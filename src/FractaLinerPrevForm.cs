@@ -191,6 +191,7 @@ namespace Gfx2
 																	   0,
 																	   0,
 																	   0});
+			this.limitUpDown.ValueChanged += new System.EventHandler(this.limitUpDown_ValueChanged);
 			// 
 			// seuilUpDown
 			// 
@@ -208,6 +209,7 @@ namespace Gfx2
 																	  0,
 																	  0,
 																	  0});
+			this.seuilUpDown.ValueChanged += new System.EventHandler(this.seuilUpDown_ValueChanged);
 			// 
 			// seuilLbl
 			// 
@@ -325,6 +327,7 @@ namespace Gfx2
 																	  0,
 																	  0,
 																	  0});
+			this.alphaUpDown.ValueChanged += new System.EventHandler(this.alphaUpDown_ValueChanged);
 			// 
 			// alphaLbl
 			// 
@@ -408,6 +411,24 @@ namespace Gfx2
 			complex = (int)complexUpDown.Value;
 			complexBar.Value = complex;
 			
+		}
+
+		private void seuilUpDown_ValueChanged(object sender, System.EventArgs e)
+		{
+			seuil = (int)seuilUpDown.Value;
+			seuilBar.Value = seuil;
+		}
+
+		private void limitUpDown_ValueChanged(object sender, System.EventArgs e)
+		{
+			limit = (int)limitUpDown.Value;
+			limitBar.Value = limit;
+		}
+
+		private void alphaUpDown_ValueChanged(object sender, System.EventArgs e)
+		{
+			alpha = (int)alphaUpDown.Value;
+			alphaBar.Value = alpha;
 		}
 		
 		#region Event handlers

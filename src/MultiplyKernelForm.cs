@@ -315,6 +315,7 @@ namespace Gfx2
 						break;
 				}
 				// GDI+ sous Mono ne suit pas MONO_IOMAP : le chemin lui est donné avec des barres obliques.
+				if (image != null) image.Dispose();
 				image = new Bitmap(str.Replace('\\', '/'));
 				matricePicBox.Image = image;
 			}

@@ -91,10 +91,10 @@ namespace Gfx2
 			// 
 			this.forceUpDown.Location = new System.Drawing.Point(408, 120);
 			this.forceUpDown.Minimum = new System.Decimal(new int[] {
-																		100,
 																		0,
 																		0,
-																		-2147483648});
+																		0,
+																		0});
 			this.forceUpDown.Name = "forceUpDown";
 			this.forceUpDown.Size = new System.Drawing.Size(48, 23);
 			this.forceUpDown.TabIndex = 19;
@@ -248,6 +248,7 @@ namespace Gfx2
 		{
 			// Starts from a fresh copy of bmp each call, so the previous crosshair is not kept. mp
 			// is in thumbnail coordinates.
+			if (centerPicBox.Image != null) centerPicBox.Image.Dispose();
 			centerPicBox.Image = (Image)(new Bitmap(bmp));
 			Graphics g = Graphics.FromImage(centerPicBox.Image);
 			Pen mypen = new Pen(Color.YellowGreen);
@@ -256,6 +257,7 @@ namespace Gfx2
 			g.DrawLine(mypen, new Point(mp.X, 0), new Point(mp.X, centerPicBox.Height));
 			centerPicBox.Invalidate();
 			mypen.Dispose();
+			g.Dispose();
 		}
 
 		/// <summary>

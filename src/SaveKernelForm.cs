@@ -95,14 +95,15 @@ namespace Gfx2
 		
 		/// <summary>
 		/// Split yields exactly one piece only when the name holds none of the listed characters,
-		/// so "a.b" gives two and is refused. An accepted name is saved with ".ker" appended.
+		/// so "a.b" gives two and is refused, as is an empty name. An accepted name is saved with
+		/// ".ker" appended.
 		/// </summary>
 		private void button1_Click(object sender, System.EventArgs e)
 		{	
 			//on recupere le nom tape
 			nomKernel = textBox1.Text;
 			//on teste s'il a le bon format
-			if(nomKernel.Split(new char[]{'.','?','&','~','*','/','\\','}','{','<','>','|'}).Length != 1)
+			if(nomKernel.Length == 0 || nomKernel.Split(new char[]{'.','?','&','~','*','/','\\','}','{','<','>','|'}).Length != 1)
 			{
 				// Clear the field so nomKernel never keeps a refused name.
 				nomKernel = "";

@@ -63,6 +63,8 @@ namespace Gfx2
 		 *////////////////////////////////////////////
 		protected void launchFilter()
 		{
+			// Without a loaded brush there is nothing to print.
+			if(ToucheIndex==0) return;
 			System.Windows.Forms.Cursor.Current=System.Windows.Forms.Cursors.WaitCursor;
 			// Reads ToucheTab[curToucheIndex]; the table is static, so a load in any instance
 			// replaces the brushes every open form sees.
@@ -85,6 +87,7 @@ namespace Gfx2
 			// The brush table is static and shared, so closing the form drops it for every
 			// instance; the next Load rebuilds it from the folder.
 			ToucheTab=null;
+			ToucheIndex=0;
 			FiltreTouche.cleanAllUp();
 			System.GC.Collect();
 		}
@@ -220,9 +223,9 @@ namespace Gfx2
 		private void toucheCombo_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			int selected = toucheCombo.SelectedIndex;
-			// Guards against indexes past the loaded images; launchFilter still runs with the
-			// previous brush.
-			if(selected<ToucheIndex)
+			// Guards against -1 and indexes past the loaded images; launchFilter still runs with
+			// the previous brush.
+			if(selected>=0 && selected<ToucheIndex)
 			{
 				curToucheIndex=selected;
 				touchePicBox.Image=ToucheTab[curToucheIndex];

@@ -254,7 +254,7 @@ namespace Gfx2
 			this.alphaTBox.ReadOnly = true;
 			this.alphaTBox.Size = new System.Drawing.Size(41, 23);
 			this.alphaTBox.TabIndex = 60;
-			this.alphaTBox.Text = "100";
+			this.alphaTBox.Text = "150";
 			// 
 			// label3
 			// 
@@ -313,8 +313,8 @@ namespace Gfx2
 		protected void launchFilter()
 		{
 			System.Windows.Forms.Cursor.Current=System.Windows.Forms.Cursors.WaitCursor;
-			// colorFond is only set to Color.Empty here, so the chosen background colour and alpha
-			// never reach the filter.
+			// colorFond is the picked background while the box is ticked, Color.Empty otherwise;
+			// alpha never reaches the filter.
 			FiltreContourMix filtrecontour = new FiltreContourMix(compo,seuil,epaisseur,invertCB.Checked,colorFond);
 			filtre=filtrecontour;
 			//apply the filter for the preview form.
@@ -339,7 +339,11 @@ namespace Gfx2
 			if(fondCB.Checked)
 				fondPicBox.Enabled=true;
 			else
+			{
 				fondPicBox.Enabled=false;
+				colorFond=Color.Empty;
+				launchFilter();
+			}
 		}
 
 		private void compoCombo_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -380,18 +384,18 @@ namespace Gfx2
 
 		private void fondPicBox_Click(object sender, System.EventArgs e)
 		{
-			// Only the swatch colour changes here; the filter is not rerun.
+			// The picked colour becomes the background and the filter is rerun.
 			dlg = fColorDialog.ShowDialog();
 			if(dlg==DialogResult.OK)
 			{
 				fondPicBox.BackColor = fColorDialog.Color;
+				colorFond = fColorDialog.Color;
+				launchFilter();
 			}
 		}
 
 		private void alphaBar_Scroll(object sender, System.EventArgs e)
 		{
-			// alphaTBox starts at "100" while the bar starts at 150, so the box is correct only
-			// after the first scroll.
 			alpha=alphaBar.Value;
 			alphaTBox.Text=""+alpha;	
 		}

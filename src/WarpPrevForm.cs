@@ -55,6 +55,7 @@ namespace Gfx2
 		{
 			
 			TextureTab = null;
+			TextureIndex = 0;
 			
 			GC.Collect();
 		}
@@ -210,6 +211,8 @@ namespace Gfx2
 		protected void launchFilter()
 		{
 			
+			// Without a loaded texture there is nothing to follow.
+			if ( TextureIndex == 0 ) return;
             Cursor.Current = Cursors.WaitCursor;
 			
 			// This needs a loaded texture at curTexIndex, because TextureTab is null after
@@ -235,9 +238,8 @@ namespace Gfx2
 			int sel = texCombo.SelectedIndex;
 			
 			
-			// Indices at or beyond TextureIndex, including -1 when nothing is selected, are
-			// ignored.
-			if ( sel < TextureIndex )
+			// Indices at or beyond TextureIndex, and -1 when nothing is selected, are ignored.
+			if ( sel >= 0 && sel < TextureIndex )
 			{
 				curTexIndex = sel;
 				texPicBox.Image = TextureTab[curTexIndex];

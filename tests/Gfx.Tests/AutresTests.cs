@@ -21,6 +21,11 @@ namespace Gfx2.Tests
 			Assert.Equal(Color.FromArgb(150, 75, 0).ToArgb(), Affichee(main).GetPixel(2, 3).ToArgb());
 			Champ<RadioButton>(tv, "nbRB").Checked = true;
 			Assert.Equal(Color.FromArgb(119, 119, 119).ToArgb(), Affichee(main).GetPixel(2, 2).ToArgb());
+			// Un bruit tapé dans sa case déplace la barre et relance le filtre.
+			int sansBruit = Affichee(main).GetPixel(2, 3).ToArgb();
+			Saisir(tv, "bruitUpDown", "50");
+			Assert.Equal(50, Champ<TrackBar>(tv, "bruitBar").Value);
+			Assert.NotEqual(sansBruit, Affichee(main).GetPixel(2, 3).ToArgb());
 		}
 
 		[Fact]
@@ -53,6 +58,10 @@ namespace Gfx2.Tests
 			// La moitié noire de chaque touche assombrit le blanc, l'autre le laisse.
 			Assert.Equal(Color.Black.ToArgb(), Affichee(main).GetPixel(4, 4).ToArgb());
 			Assert.Equal(Color.White.ToArgb(), Affichee(main).GetPixel(6, 4).ToArgb());
+			// Sans touche chargée, la barre relâchée ne fait rien.
+			TouchePrevForm.CleanAllUp();
+			Glisser(touches, "dimBar", 5);
+			Assert.Equal(Color.Black.ToArgb(), Affichee(main).GetPixel(4, 4).ToArgb());
 		}
 
 		[Fact]
@@ -64,6 +73,10 @@ namespace Gfx2.Tests
 			Assert.NotEqual(Color.White.ToArgb(), Affichee(main).GetPixel(10, 10).ToArgb());
 			Assert.Equal(Color.Black.ToArgb(), Affichee(main).GetPixel(2, 10).ToArgb());
 			Assert.Equal(Color.White.ToArgb(), Affichee(main).GetPixel(17, 10).ToArgb());
+			// La couleur de fond choisie remplace l'image sous les tubes.
+			Champ<CheckBox>(tubic, "fondCB").Checked = true;
+			ChoisirCouleur(tubic, "fColorDialog", Color.Red, "fondPicBox_Click");
+			Assert.Equal(Color.Red.ToArgb(), Affichee(main).GetPixel(2, 10).ToArgb());
 		}
 
 		[Fact]

@@ -59,6 +59,9 @@ namespace Gfx2.Tests
 			Assert.InRange(Affichee(main).GetPixel(30, 10).R, 29 * 6, 31 * 6);
 			Assert.InRange(Affichee(main).GetPixel(30, 10).G, 9 * 6, 11 * 6);
 			Assert.NotEqual(20 * 6, Affichee(main).GetPixel(20, 20).R);
+			// Une force négative tapée dans la case est ramenée à 0, comme sur la barre.
+			Saisir(fish, "forceUpDown", "-10");
+			Assert.Equal(0, Champ<TrackBar>(fish, "forceBar").Value);
 		}
 
 		[Fact]
@@ -66,6 +69,8 @@ namespace Gfx2.Tests
 		{
 			GfxMainForm main = DemarrerAvec(Repere(41, 41));
 			PinchPrevForm pinch = Filtre<PinchPrevForm>(main, "Déformations", "Pincement");
+			Saisir(pinch, "forceUpDown", "-10");
+			Assert.Equal(0, Champ<TrackBar>(pinch, "forceBar").Value);
 			Glisser(pinch, "forceBar", 50);
 			Assert.Equal(34 * 6, Affichee(main).GetPixel(30, 20).R);
 			Cliquer(pinch, "appliquerBut_Click");
@@ -88,6 +93,10 @@ namespace Gfx2.Tests
 			// Gradient de la rampe : 4 x 2 x 5 = 40, déplacement 51 x 40 / 1020 = 2 pixels.
 			Assert.Equal(12 * 6, Affichee(main).GetPixel(10, 5).R);
 			Glisser(warp, "iterationBar", 3);
+			Assert.Equal(16 * 6, Affichee(main).GetPixel(10, 5).R);
+			// Sans texture chargée, la barre relâchée ne fait rien.
+			WarpPrevForm.CleanAllUp();
+			Glisser(warp, "forceBar", 20);
 			Assert.Equal(16 * 6, Affichee(main).GetPixel(10, 5).R);
 		}
 
@@ -117,6 +126,13 @@ namespace Gfx2.Tests
 			// Les traits partent de la moitié blanche, et ne vont pas plus loin que la limite.
 			for (int y = 0; y < 30; y++)
 				Assert.Equal(Color.Black.ToArgb(), b.GetPixel(2, y).ToArgb());
+			// Les cases du seuil, de la limite et de l'opacité règlent le filtre comme les barres.
+			Champ<NumericUpDown>(fracta, "seuilUpDown").Value = 40;
+			Champ<NumericUpDown>(fracta, "limitUpDown").Value = 30;
+			Champ<NumericUpDown>(fracta, "alphaUpDown").Value = 100;
+			Assert.Equal(40, Champ<TrackBar>(fracta, "seuilBar").Value);
+			Assert.Equal(30, Champ<TrackBar>(fracta, "limitBar").Value);
+			Assert.Equal(100, Champ<TrackBar>(fracta, "alphaBar").Value);
 		}
 
 		[Fact]

@@ -218,6 +218,16 @@ namespace Gfx2.Tests
 			finally { ok.Dispose(); }
 		}
 
+		/// <summary>
+		/// Un nombre tapé dans la case, validé comme en la quittant.
+		/// </summary>
+		public static void Saisir(Form f, string casse, string texte)
+		{
+			NumericUpDown n = Champ<NumericUpDown>(f, casse);
+			n.Text = texte;
+			Appeler(n, "ValidateEditText");
+		}
+
 		public static void Glisser(Form f, string barre, int valeur, string relache = "someBar_MouseUp")
 		{
 			TrackBar b = Champ<TrackBar>(f, barre);
