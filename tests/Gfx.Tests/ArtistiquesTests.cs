@@ -44,6 +44,7 @@ namespace Gfx2.Tests
 			// droite et de 10 vers le haut.
 			Appeler(couches, "rgbLayers_MouseDown", couches, new MouseEventArgs(MouseButtons.Left, 1, 125, 125, 0));
 			Appeler(couches, "rgbLayers_MouseMove", couches, new MouseEventArgs(MouseButtons.Left, 0, 135, 115, 0));
+			Appeler(couches, "rgbLayers_MouseUp", couches, new MouseEventArgs(MouseButtons.Left, 1, 135, 115, 0));
 			Appeler(splitter, "rgb_MouseUp", couches, new MouseEventArgs(MouseButtons.Left, 1, 135, 115, 0));
 			Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), Affichee(main).GetPixel(60, 40).ToArgb());
 			Assert.Equal(Color.FromArgb(0, 255, 255).ToArgb(), Affichee(main).GetPixel(50, 50).ToArgb());
