@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Text;
 
 
 namespace Gfx2
@@ -28,22 +27,22 @@ namespace Gfx2
 		}
 
 		public override void fillInfoValues() {
-			StringBuilder param3;
+			string nomCompo;
 			switch(compo)
 			{
-				case 0: param3 = new StringBuilder("Composante : Rouge"); break;
-				case 1: param3 = new StringBuilder("Composante : Verte"); break;
-				case 2: param3 = new StringBuilder("Composante : Bleue"); break;
-				case 3: param3 = new StringBuilder("Composante : Saturation"); break;
-				case 4: param3 = new StringBuilder("Composante : Brillance"); break;
-				case 5: param3 = new StringBuilder("Composante : Teinte"); break;
+				case 0: nomCompo = "Composante : Rouge"; break;
+				case 1: nomCompo = "Composante : Verte"; break;
+				case 2: nomCompo = "Composante : Bleue"; break;
+				case 3: nomCompo = "Composante : Saturation"; break;
+				case 4: nomCompo = "Composante : Brillance"; break;
+				case 5: nomCompo = "Composante : Teinte"; break;
 				// Out-of-range channel indexes display as red.
-				default: param3 = new StringBuilder("Composante : Rouge"); break;
+				default: nomCompo = "Composante : Rouge"; break;
 			}
 
 			// Five lines in fixed order; the last reads colors[0], [1] and [2], so a shorter array
 			// throws.
-			this.infoValues = new string[] {new StringBuilder("Invert : "+invert+" - Nombre de couches : "+nbLayer).ToString(), new StringBuilder("Seuil minimal : "+seuilMin+" - Seuil maximal : "+seuilMax).ToString(), param3.ToString(), new StringBuilder("Couleurs : ").ToString(), new StringBuilder("Fond: "+colors[0].ToString()+" - Horizontales: "+colors[1].ToString()+" - Verticales: "+colors[2].ToString()).ToString()};
+			this.infoValues = new string[] {"Invert : "+invert+" - Nombre de couches : "+nbLayer, "Seuil minimal : "+seuilMin+" - Seuil maximal : "+seuilMax, nomCompo, "Couleurs : ", "Fond: "+colors[0].ToString()+" - Horizontales: "+colors[1].ToString()+" - Verticales: "+colors[2].ToString()};
 		}
 	}
 }

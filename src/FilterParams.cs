@@ -89,9 +89,9 @@ using System.Drawing;
 		// le trois niveau opérateurs pour les couleurs primaires
 		public float rLevel, gLevel, bLevel;
 
-		public RatioFP(string l, float rLevle, float gLevel, float bLevel) : base(l)
+		public RatioFP(string l, float rLevel, float gLevel, float bLevel) : base(l)
 		{
-			rLevel = rLevle;
+			this.rLevel = rLevel;
 			this.gLevel = gLevel;
 			this.bLevel = bLevel;
 		}
@@ -271,10 +271,10 @@ using System.Drawing;
 		{
 			// This needs RGBChoice to hold at least three entries, or indexing throws. A null
 			// array also throws here.
-			this.infoValues = new string[2] { new System.Text.StringBuilder(" Dimension du noyau = " + this.kerSide).ToString(),
-                                    new System.Text.StringBuilder(" Composantes : - R = " + this.RGBChoice[0]+
+			this.infoValues = new string[2] { " Dimension du noyau = " + this.kerSide,
+                                    " Composantes : - R = " + this.RGBChoice[0]+
                                                                    " - G = " + this.RGBChoice[1] + 
-                                                                   " - B = " + this.RGBChoice[2]).ToString() };
+                                                                   " - B = " + this.RGBChoice[2] };
 		}
 
 	}
@@ -295,37 +295,37 @@ using System.Drawing;
 
 		public override void fillInfoValues()
 		{
-			System.Text.StringBuilder nomCompo2;
+			string nomCompo;
 			System.Text.StringBuilder message = new System.Text.StringBuilder();
 
 			// Any code outside 0 to 5 is shown as "Rouge", the same as red.
 			switch(this.compo)				// trouver le nom de la composante travaillée
 			{
 				case 0 :
-					nomCompo2 = new System.Text.StringBuilder("Rouge");
+					nomCompo = "Rouge";
 					break;
 				case 1 :
-					nomCompo2 = new System.Text.StringBuilder("Verte");
+					nomCompo = "Verte";
 					break;
 				case 2:
-					nomCompo2 = new System.Text.StringBuilder("Bleue");
+					nomCompo = "Bleue";
 					break;
 				case 3:
-					nomCompo2 = new System.Text.StringBuilder("Saturation");
+					nomCompo = "Saturation";
 					break;
 				case 4:
-					nomCompo2 = new System.Text.StringBuilder("Brillance");
+					nomCompo = "Brillance";
 					break;
 				case 5:
-					nomCompo2 = new System.Text.StringBuilder("Teinte");
+					nomCompo = "Teinte";
 					break;
 				default :
-					nomCompo2 = new System.Text.StringBuilder("Rouge");
+					nomCompo = "Rouge";
 					break;
 			}
 			message.Append("Seuil = " + this.seuil +
                            " - Invert = " + this.invert +
-                           " - Composante = " + nomCompo2.ToString() );
+                           " - Composante = " + nomCompo );
 
 			this.infoValues = new string[1]{message.ToString()};
 		}

@@ -1,6 +1,3 @@
-using System.Text;
-
-
 namespace Gfx2
 {
 	public class ImpressionnistFilterParams : FilterParams
@@ -20,7 +17,7 @@ namespace Gfx2
 		public override void fillInfoValues()
 		{
 			// One line with thickness first, then length.
-			this.infoValues = new string[] {new StringBuilder("Epaisseur : "+epaisseur+" - Longueur : "+longueur).ToString()};
+			this.infoValues = new string[] {"Epaisseur : "+epaisseur+" - Longueur : "+longueur};
 		}
 	}
 }

@@ -18,23 +18,23 @@ namespace Gfx2
 
 		public override void fillInfoValues()
 		{
-			StringBuilder param1 = new StringBuilder();
-			StringBuilder str;
+			StringBuilder message = new StringBuilder();
+			string nomCompo;
 			switch(compo)
 			{
-				case 0: str = new StringBuilder("Rouge"); break;
-				case 1: str = new StringBuilder("Verte"); break;
-				case 2: str = new StringBuilder("Bleue"); break;
-				case 3: str = new StringBuilder("Saturation"); break;
-				case 4: str = new StringBuilder("Brillance"); break;
-				case 5: str = new StringBuilder("Teinte"); break;
-				case 6: str = new StringBuilder("Médiane"); break;
+				case 0: nomCompo = "Rouge"; break;
+				case 1: nomCompo = "Verte"; break;
+				case 2: nomCompo = "Bleue"; break;
+				case 3: nomCompo = "Saturation"; break;
+				case 4: nomCompo = "Brillance"; break;
+				case 5: nomCompo = "Teinte"; break;
+				case 6: nomCompo = "Médiane"; break;
 				// Any value outside 0 to 6 is shown as red rather than failing.
-				default: str = new StringBuilder("Rouge"); break;
+				default: nomCompo = "Rouge"; break;
 			}
-			param1.Append("Composante = " + str.ToString());
+			message.Append("Composante = " + nomCompo);
 			// Replaces the whole array with one line, so earlier text is dropped.
-			this.infoValues = new string[] {param1.ToString()};
+			this.infoValues = new string[] {message.ToString()};
 		}
 	}
 }

@@ -26,23 +26,23 @@ namespace Gfx2
 
 		public override void fillInfoValues()
 		{
-			StringBuilder param1 = new StringBuilder();
-			StringBuilder str;
+			StringBuilder message = new StringBuilder();
+			string nomCompo;
 			switch(compo)
 			{
-				case 0: str = new StringBuilder("Rouge"); break;
-				case 1: str = new StringBuilder("Verte"); break;
-				case 2: str = new StringBuilder("Bleue"); break;
-				case 3: str = new StringBuilder("Saturation"); break;
-				case 4: str = new StringBuilder("Brillance"); break;
-				case 5: str = new StringBuilder("Teinte"); break;
+				case 0: nomCompo = "Rouge"; break;
+				case 1: nomCompo = "Verte"; break;
+				case 2: nomCompo = "Bleue"; break;
+				case 3: nomCompo = "Saturation"; break;
+				case 4: nomCompo = "Brillance"; break;
+				case 5: nomCompo = "Teinte"; break;
 				// Out-of-range channel indexes display as red.
-				default: str = new StringBuilder("Rouge"); break;
+				default: nomCompo = "Rouge"; break;
 			}
-			param1.Append("Seuil = " + errorLevel + " - Epaisseur = " + epaisseur + " - Invert = "+invert+ " - Composante = "+str.ToString());
+			message.Append("Seuil = " + errorLevel + " - Epaisseur = " + epaisseur + " - Invert = "+invert+ " - Composante = "+nomCompo);
 			// Three lines: settings, a heading, then background, horizontal and vertical colours
 			// from colors[0..2]; fewer than three colours throws.
-			this.infoValues = new string[] {param1.ToString(), new StringBuilder("Couleurs utilisées : ").ToString(), new StringBuilder("Fond: "+colors[0].ToString()+" - Horizontales: "+colors[1].ToString()+" - Verticales: "+colors[2].ToString()).ToString()};
+			this.infoValues = new string[] {message.ToString(), "Couleurs utilisées : ", "Fond: "+colors[0].ToString()+" - Horizontales: "+colors[1].ToString()+" - Verticales: "+colors[2].ToString()};
 		}
 	}
 }
