@@ -1658,12 +1658,10 @@ namespace Gfx2
 				// whether null is returned.
 				if(c1.Length >= c2.Length)
 				{
-					Color[] colors=new Color[c1.Length];
 					return c1;
 				}
 				else
 				{
-					Color[] colors=new Color[c1.Length];
 					return c1;
 				}
 			}
@@ -1727,7 +1725,7 @@ namespace Gfx2
 						// Progress is spread over mergingProgress points starting from the value
 						// held on entry; integer division rounds each step down, e.g. i=500,
 						// mergingProgress=40, maxPixel=1000 gives 20 added to the starting value.
-						progressVal=(double)((i*mergingProgress/maxPixel)+cloudProgressVal);
+						progressVal=(i*mergingProgress/maxPixel)+cloudProgressVal;
 						for(j=0;j<nbLayers;j++)
 						{
 							// Pixel i maps to column i%w and row i/w, so every layer must hold at
@@ -1798,7 +1796,7 @@ namespace Gfx2
 					{
 						// This local progressVal hides the field, so the field is not touched;
 						// progress runs from 50 to 99, e.g. i=half of maxPixel gives 75.
-						progressVal=(double)((i*50/maxPixel)+50);
+						progressVal=(i*50/maxPixel)+50;
 						layer1.SetPixel(i%w,i/w,Color.FromArgb(c1Alpha,c1[i]));
 						layer2.SetPixel(i%w,i/w,Color.FromArgb(c2Alpha,c2[i]));
 						if(i%200 == 0)
@@ -1943,7 +1941,7 @@ namespace Gfx2
 		/// </summary>
 		protected void progression(int y,int h)
 		{
-			progressVal=((double)(y*(maxProgressVal-initProgressVal))/h)+initProgressVal;
+			progressVal=(y*(maxProgressVal-initProgressVal)/h)+initProgressVal;
 			setProgressVal(progressVal);
 		}
 

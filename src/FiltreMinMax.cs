@@ -106,7 +106,7 @@ namespace Gfx2
                     }
                 }
                 //mise à jour de la roue
-                progressVal = ((double)(x * maxProgressVal) / w) + initProgressVal;
+                progressVal = (x * maxProgressVal / w) + initProgressVal;
                 setProgressVal(progressVal);
             }
             return newBmp;
