@@ -12,7 +12,7 @@ namespace Gfx2
 		private System.Windows.Forms.Label histoLbl;
 		private Historique historique;
 					
-		private System.ComponentModel.IContainer hcomponents = null;
+		private System.ComponentModel.IContainer components = null;
 
 		public GfxHistoriqueDBoxForm()
 			{
@@ -24,8 +24,8 @@ namespace Gfx2
 		protected override void Dispose( bool disposing ) {
 			if( disposing )
 				{
-					if(hcomponents != null)				
-						hcomponents.Dispose();
+					if(components != null)				
+						components.Dispose();
 				}
 			base.Dispose( disposing );
 		}

@@ -319,7 +319,7 @@ namespace Gfx2
 			
 		protected void gfxMainForm_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-		System.Windows.Forms.MessageBox.Show(e.Data.GetType().Name.ToString());
+		System.Windows.Forms.MessageBox.Show(e.Data.GetType().Name);
         if(e.Data.GetDataPresent(DataFormats.Bitmap))
            {
            System.Windows.Forms.MessageBox.Show("drag and drop ok");
@@ -1219,7 +1219,7 @@ namespace Gfx2
 		{
 			reCollectMemory();
 			HistogrammeForm histoFrm = new HistogrammeForm (this) ; 
-			histoFrm.setImage ((Bitmap) imageAffichee);
+			histoFrm.setImage (imageAffichee);
 			histoFrm.Show () ; 
 		}
 

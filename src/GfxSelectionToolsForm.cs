@@ -157,7 +157,7 @@ namespace Gfx2
             bool leftEndF=true, rightEndF=true;
             bool top=true, bottom=true;
             // Sized for the whole image, so every pixel fits even if all match.
-            int[] array1 = new int[imWidth*imHeight];
+            int[] pixelsTrouves = new int[imWidth*imHeight];
 
             if(min<0)
                 min=0;
@@ -172,7 +172,7 @@ namespace Gfx2
                 //top
                 if((top) && (j-layer >= 0) && (isValid(cTab[i+(j-layer)*imWidth],min,max)))
                 {
-                    array1[pTotal]= i+(j-layer)*imWidth;
+                    pixelsTrouves[pTotal]= i+(j-layer)*imWidth;
                     pTotal++;
                     dx=1;
                     leftEndF = true;
@@ -186,7 +186,7 @@ namespace Gfx2
 
                         if((leftEndF) && (left>=0) && (isValid(cTab[left+ (j-layer)*imWidth],min,max)))
                         {
-                            array1[pTotal]= left+(j-layer) * imWidth;
+                            pixelsTrouves[pTotal]= left+(j-layer) * imWidth;
                             pTotal++;
                         }
                         else
@@ -194,7 +194,7 @@ namespace Gfx2
 
                         if((rightEndF) && (right<imWidth) && (isValid(cTab[right+ (j-layer)*imWidth],min,max)))
                         {
-                            array1[pTotal]= right+ (j-layer) * imWidth;
+                            pixelsTrouves[pTotal]= right+ (j-layer) * imWidth;
                             pTotal++;
                         }
                         else
@@ -209,7 +209,7 @@ namespace Gfx2
                 //bottom
                 if((bottom) && (j+layer-1 < imHeight) && (isValid(cTab[i+(j+layer-1)*imWidth],min,max)))
                 {
-                    array1[pTotal]= i+ (j+layer-1)*imWidth;
+                    pixelsTrouves[pTotal]= i+ (j+layer-1)*imWidth;
                     pTotal++;
                     dx=1;
                     leftEndF = true;
@@ -221,7 +221,7 @@ namespace Gfx2
 
                         if((leftEndF) && (left>=0) && (isValid(cTab[left+ (j+layer-1)*imWidth],min,max)))
                         {
-                            array1[pTotal]= left + (j+layer-1)  * imWidth;
+                            pixelsTrouves[pTotal]= left + (j+layer-1)  * imWidth;
                             pTotal++;
                         }
                         else
@@ -229,7 +229,7 @@ namespace Gfx2
 
                         if((rightEndF) && (right<imWidth) && (isValid(cTab[right + (j+layer-1)*imWidth],min,max)))
                         {
-                            array1[pTotal]= right + (j+layer-1) * imWidth;
+                            pixelsTrouves[pTotal]= right + (j+layer-1) * imWidth;
                             pTotal++;
                         }
                         else
@@ -248,7 +248,7 @@ namespace Gfx2
             // Trims the result to exactly the number of pixels found.
             int[] zone = new int[pTotal];
             for(int k=0; k<pTotal; k++)
-                zone[k] = array1[k];
+                zone[k] = pixelsTrouves[k];
 
             return (zone);
         }
