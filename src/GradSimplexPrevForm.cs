@@ -401,7 +401,7 @@ namespace Gfx2
 	
 	for(i=0;i<detail;i++)
 	{
-	  newPos[i]=(double)marquesXCoord[i];
+	  newPos[i]=marquesXCoord[i];
 	}	
 	drawBar(newPos, detail);
       }
@@ -442,10 +442,10 @@ namespace Gfx2
       {
 	// Marks are spaced evenly in nbM+1 gaps, so no mark sits on either end. For Width 288 and nbM
 	// 5, the gap is 278/6 ≈ 46.3 and the marks fall at about 51.3, 97.7, 144, 190.3 and 236.7.
-	marquesNewXCoord[i]=(double)(pasInitial+(double)largeurBarre/(double)(nbM+1));
+	marquesNewXCoord[i]=pasInitial+(double)largeurBarre/(nbM+1);
 	marquesXCoord[i]=marquesNewXCoord[i];
 	seuils[i]=(int)((marquesXCoord[i]-5)*255/(simplexPicBox.Width-10));
-	pasInitial+=(double)largeurBarre/(double)(nbM+1);
+	pasInitial+=(double)largeurBarre/(nbM+1);
       }
 
       // Appel à la fonction de dessin pour mettre à jour la barre.

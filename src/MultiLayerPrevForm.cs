@@ -480,7 +480,7 @@ namespace Gfx2
 			bool error = false;
 			// Lengths must be 1 to 100 and opacities 0 to 255. Opacity is the alpha channel, so
 			// 255 is fully opaque.
-			int min_longueur=1, max_longueur=100, min_width=0, max_width=255;
+			int min_longueur=1, max_longueur=100, min_alpha=0, max_alpha=255;
 			// Only Enter triggers a render. Enter in any of the nine boxes rereads all nine, so
 			// every layer is revalidated together.
 			if(e.KeyChar == '\r') { // on valide la valeur (utilisateur a cliqué entrée)
@@ -496,9 +496,9 @@ namespace Gfx2
 				ep[0] = checkTextIntValue(ep1Str, min_longueur, max_longueur, 3);
 				ep[1] = checkTextIntValue(ep2Str, min_longueur, max_longueur, 3);
 				ep[2] = checkTextIntValue(ep3Str, min_longueur, max_longueur, 3);
-				al[0] = checkTextIntValue(a1Str, min_width, max_width, 3);
-				al[1] = checkTextIntValue(a2Str, min_width, max_width, 3);
-				al[2] = checkTextIntValue(a3Str, min_width, max_width, 3);
+				al[0] = checkTextIntValue(a1Str, min_alpha, max_alpha, 3);
+				al[1] = checkTextIntValue(a2Str, min_alpha, max_alpha, 3);
+				al[2] = checkTextIntValue(a3Str, min_alpha, max_alpha, 3);
 				// bien formatées ?
 				for(i=0; i<3; i++) {
 					if(ep[i]<0 || al[i]<0 || lo[i]<0) {

@@ -369,7 +369,7 @@ namespace Gfx2
 
 		private void toucheCombo_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			choixTouche = (int)toucheCombo.SelectedIndex;
+			choixTouche = toucheCombo.SelectedIndex;
 		}
 		protected void GfxPeinturePrev_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{

@@ -296,21 +296,21 @@ namespace Gfx2
 		{
 			// Setting the up-down raises its ValueChanged, which writes the same value back to the
 			// bar. Assigning TrackBar.Value raises no Scroll, so the pair does not loop. Both
-			// controls span -255 to 255, so the casts stay in range.
+			// controls span -255 to 255, so each value fits the other.
 			boostVals[0] = rBar.Value;
-			rUpDown.Value = (decimal)boostVals[0];
+			rUpDown.Value = boostVals[0];
 		}
 
 		private void gBar_Scroll(object sender, System.EventArgs e)
 		{
 			boostVals[1] = gBar.Value;
-			gUpDown.Value = (decimal)boostVals[1];
+			gUpDown.Value = boostVals[1];
 		}
 
 		private void bBar_Scroll(object sender, System.EventArgs e)
 		{
 			boostVals[2] = bBar.Value;
-			bUpDown.Value = (decimal)boostVals[2];
+			bUpDown.Value = boostVals[2];
 		}
 
 		private void rUpDown_ValueChanged(object sender, System.EventArgs e)

@@ -261,7 +261,7 @@ namespace Gfx2
 			seuils = new int[detail];
 			for(i = 0; i < detail; i++)
 			{
-				seuils[i] = (int)(((double)(marquesXCoord[i] - 5)) * 255 / ((double)(simplexPicBox.Width - 10)));
+				seuils[i] = (int)((marquesXCoord[i] - 5) * 255 / (simplexPicBox.Width - 10));
 			}
 
 			launchFilter();
@@ -373,7 +373,7 @@ namespace Gfx2
 			this.seuils = new int[detail];
 			for(i = 0; i < detail; i++)
 			{
-				seuils[i] = (int)(((double)(marquesXCoord[i] - 5)) * 255 / ((double)(simplexPicBox.Width - 10)));
+				seuils[i] = (int)((marquesXCoord[i] - 5) * 255 / (simplexPicBox.Width - 10));
 			}
 
 			launchFilter();
@@ -390,10 +390,10 @@ namespace Gfx2
 
 			for(i = 0; i < nbM; i++)
 			{
-				distances[i] = (double)(pas + (double)len / (double)(nbM + 1));
+				distances[i] = pas + (double)len / (nbM + 1);
 				marquesXCoord[i] = distances[i];
-				seuils[i] = (int)(((double)(marquesXCoord[i] - 5)) * 255 / ((double)(simplexPicBox.Width - 10)));
-				pas += (double)len / (double)(nbM + 1);
+				seuils[i] = (int)((marquesXCoord[i] - 5) * 255 / (simplexPicBox.Width - 10));
+				pas += (double)len / (nbM + 1);
 			}
 			drawBar(distances, nbM);
 		}

@@ -181,9 +181,9 @@ namespace Gfx2
 		protected void launchFilter()
 		{
 			Cursor.Current = Cursors.WaitCursor;
-			FiltreSpliner filtre1 = new FiltreSpliner(this.density, this.longueur, this.alpha);
-			filtre = filtre1;
-			this.courante = this.doFilter(filtre1, this.imageColors, this.originale.Width, this.originale.Height, false);
+			FiltreSpliner filtreSpliner = new FiltreSpliner(this.density, this.longueur, this.alpha);
+			filtre = filtreSpliner;
+			this.courante = this.doFilter(filtreSpliner, this.imageColors, this.originale.Width, this.originale.Height, false);
 			this.showImage(this.courante);
 			if (GfxMainForm.SelectionOn)
 				this.parent.showImage(this.drawSelection(this.courante));
