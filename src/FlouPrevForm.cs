@@ -389,9 +389,9 @@ namespace Gfx2
 			// si le noyau est plus petit ou egal a 5, le fltre se fera sur les pixels directement, 
 			// sinon on procédera en passant par les matrices (Gauss et Quadrillage)
 			if(this.kernelSide <= 5)
-				this.courante = doFilter(filter, this.imageColors, ((Image)this.originale).Width, ((Image)this.originale).Height, false);
+				this.courante = doFilter(filter, this.imageColors, this.originale.Width, this.originale.Height, false);
 			else
-				this.courante = doFilter(filter, this.imageColors, ((Image)this.originale).Width, ((Image)this.originale).Height, true);
+				this.courante = doFilter(filter, this.imageColors, this.originale.Width, this.originale.Height, true);
 
 			showImage(this.courante);
 			
@@ -480,9 +480,9 @@ namespace Gfx2
 						// si le noyau est plus petit ou egal a 5, le fltre se fera sur les pixels directement, 
 						// sinon on procédera en passant par les matrices (Gauss et Quadrillage)
 						if(this.kernelSide <= 5)
-							this.courante = doFilter(filter, this.imageColors, ((Image)this.originale).Width, ((Image)this.originale).Height, false);
+							this.courante = doFilter(filter, this.imageColors, this.originale.Width, this.originale.Height, false);
 						else
-							this.courante = doFilter(filter, this.imageColors, ((Image)this.originale).Width, ((Image)this.originale).Height, true);
+							this.courante = doFilter(filter, this.imageColors, this.originale.Width, this.originale.Height, true);
 
 						showImage(this.courante);
 						parent.showImage(this.courante);
