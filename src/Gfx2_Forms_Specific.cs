@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace Gfx2
 {
 	/// <summary>
-	/// Description r?sum?e de Gfx2_Forms__Spefic.
+	/// Description résumée de Gfx2_Forms_Specific.
 	/// </summary>
 	public class KernelParam
 	{
@@ -26,31 +26,31 @@ namespace Gfx2
 
 	}
 	/// <summary>
-	/// Fen?tre de pr?visuallisation sp?cifique e l'effet de trac?s
+	/// Fenêtre de prévisualisation spécifique à l'effet de tracés
 	/// </summary>
 	public class LinerPrevForm : GfxPreviewForm
 	{
 		/// <summary>
-		/// Champs associ? e la barre et la zone de texte d'indication de la force de trac?s
+		/// Champs associé à la barre et la zone de texte d'indication de la force de tracés
 		/// </summary>
 		private System.Windows.Forms.TrackBar forceBar;
 		private System.Windows.Forms.Label forceLbl;
 		private System.Windows.Forms.TextBox forceTBox;
 
 		/// <summary>
-		/// Champs associ? e la combobox de choix du mode de placement des trac?s
+		/// Champs associé à la combobox de choix du mode de placement des tracés
 		/// </summary>
 		private System.Windows.Forms.ComboBox methodCombo;
 
 		/// <summary>
-		/// Champs associ? e la barre et la zone de texte d'indication de la limite de la taille
-		/// de la plus grande diagonale d'un trac?
+		/// Champs associé à la barre et la zone de texte d'indication de la limite de la taille
+		/// de la plus grande diagonale d'un tracé
 		/// </summary>
 		private System.Windows.Forms.TrackBar limBar;
 		private System.Windows.Forms.TextBox limTBox;
 	
 		/// <summary>
-		/// Champs associ? e la CheckBox et la PictureBox du fond pour l'?tat de la case ? cocher
+		/// Champs associé à la CheckBox et la PictureBox du fond pour l'état de la case à cocher
 		/// </summary>
 		private System.Windows.Forms.CheckBox fondCB;
 		private System.Windows.Forms.PictureBox fondPicBox;
@@ -61,7 +61,7 @@ namespace Gfx2
 		private System.Windows.Forms.RadioButton supprRB;
 		private System.Windows.Forms.Label limOptLbl;
 		/// <summary>
-		/// Nouveau champs associ? e la box de dialogue associ?e e la PictureBox de s?lection de couleur
+		/// Nouveau champs associé à la box de dialogue associée à la PictureBox de sélection de couleur
 		/// </summary>
 		private System.Windows.Forms.ColorDialog fondColorDialog;
 		private Label alphaLbl;
@@ -69,25 +69,25 @@ namespace Gfx2
 		private TrackBar alphaBar;
 		protected int alpha;
 		/// <summary>
-		/// Champs associ? e la valeur de la couleur du fond calcuq?e pour remplir les coordonn?es non
-		/// d?finies de l'image trait?
+		/// Champs associé à la valeur de la couleur du fond calculée pour remplir les coordonnées non
+		/// définies de l'image traitée
 		/// </summary>
 		protected System.Drawing.Color fondColor;
 	
 		/// <summary>
-		/// Champs associ? au r?sultat de la ColorDialog
+		/// Champs associé au résultat de la ColorDialog
 		/// </summary>
 		protected System.Windows.Forms.DialogResult dlg;
 
 		/// <summary>
-		/// Champs associ? au mode de placement du trac? et ? la force associ?e e celui-ci
+		/// Champs associé au mode de placement du tracé et à la force associée à celui-ci
 		/// </summary>
 		protected int method;
 		protected int force;
 
 		/// <summary>
-		/// Champs associ?s e la limitation de la taille des trac?s, l'option de limitation
-		/// ainsi que la valeur-limite calcul?e
+		/// Champs associés à la limitation de la taille des tracés, l'option de limitation
+		/// ainsi que la valeur-limite calculée
 		/// </summary>
 		protected int limitOption;
 		protected int limit;
@@ -123,7 +123,7 @@ namespace Gfx2
 
 
 		/// <summary>
-		/// Nettoyer les ressources utilis?es.
+		/// Nettoyer les ressources utilisées.
 		/// </summary>
 		protected override void Dispose(bool disposing )
 		{
@@ -137,10 +137,10 @@ namespace Gfx2
 			base.Dispose (disposing);
 		}
 
-		#region Code g?n?r? par le Concepteur Windows Forms
+		#region Code généré par le Concepteur Windows Forms
 		/// <summary>
-		/// M?thode requise pour la prise en charge du concepteur - ne modifiez pas
-		/// le contenu de cette m?thode avec l'?diteur de code.
+		/// Méthode requise pour la prise en charge du concepteur - ne modifiez pas
+		/// le contenu de cette méthode avec l'éditeur de code.
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -367,7 +367,7 @@ namespace Gfx2
 		#endregion
 
 		/// <summary>
-		/// M?thode de lancement du filtre de trac?s
+		/// Méthode de lancement du filtre de tracés
 		/// </summary>
 		protected void launchFilter()
 		{
@@ -375,9 +375,9 @@ namespace Gfx2
 			// shows the result in the preview and in the main view. The last filter built stays in
 			// the filtre field.
 			System.Windows.Forms.Cursor.Current=Cursors.WaitCursor;
-			FiltreSmartLiner filtre1=new FiltreSmartLiner(this.force,this.method,this.limit,this.alpha,this.limitOption,this.fondCB.Checked,this.fondColor);
-			filtre=filtre1;
-			this.courante=this.doFilter(filtre1,this.imageColors,this.originale.Width,this.originale.Height,false);
+			FiltreSmartLiner filtreSmartLiner=new FiltreSmartLiner(this.force,this.method,this.limit,this.alpha,this.limitOption,this.fondCB.Checked,this.fondColor);
+			filtre=filtreSmartLiner;
+			this.courante=this.doFilter(filtreSmartLiner,this.imageColors,this.originale.Width,this.originale.Height,false);
 			this.showImage(this.courante);
 			/***************************************/
 			// modif pour gerer le suivi de selection
@@ -396,7 +396,7 @@ namespace Gfx2
 		}
 
 		/// <summary>
-		/// Un m?thode qui peut en remplacer certaines
+		/// Un méthode qui peut en remplacer certaines
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
@@ -407,8 +407,8 @@ namespace Gfx2
 
 
 		/// <summary>
-		/// M?thodes associ?es e l'?v?nement des barres de d?filillement de la force du placement
-		/// des trac?s et de la limitation de la taille des traces
+		/// Méthodes associées à l'événement des barres de défilement de la force du placement
+		/// des tracés et de la limitation de la taille des traces
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
@@ -427,7 +427,7 @@ namespace Gfx2
 		}
 
 		/// <summary>
-		/// M?thode associ?e e la comboBox des modes de placement des traces
+		/// Méthode associée à la comboBox des modes de placement des traces
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
@@ -440,8 +440,8 @@ namespace Gfx2
 		}
 	
 		/// <summary>
-		/// M?thodes associ?es e la CheckBox et e la PictureBox choix de la couleur du fond, respectivement
-		/// pour l'?tat (coch?e ou non) de la de la case de la CheckBox et au clique de la PictureBox de choix
+		/// Méthodes associées à la CheckBox et à la PictureBox choix de la couleur du fond, respectivement
+		/// pour l'état (cochée ou non) de la de la case de la CheckBox et au clique de la PictureBox de choix
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
@@ -507,7 +507,7 @@ namespace Gfx2
 		private System.Windows.Forms.TextBox forceTBox;
 		private System.Windows.Forms.TrackBar forceBar;
 		/// <summary>
-		/// indique le mode de priorit?
+		/// indique le mode de priorité
 		/// </summary>
 		private System.Windows.Forms.Label modeLbl;
 		/// <summary>
@@ -518,9 +518,9 @@ namespace Gfx2
 		private System.Windows.Forms.TrackBar alphaBar;
 
 		/// <summary>
-		/// champs associ?s aux param?tres du filtre
+		/// champs associés aux paramètres du filtre
 		/// </summary>
-		protected bool max;// detecte le mode de priorit? comme le max ou le min
+		protected bool max;// detecte le mode de priorité comme le max ou le min
 		protected int compo;// composante sur laquel agit le filtre
 		protected int rayon;// rayon du filtre
 		protected int alpha;// alpha blending
@@ -548,7 +548,7 @@ namespace Gfx2
 
 
 		/// <summary>
-		/// Nettoyer les ressources utilis?es.
+		/// Nettoyer les ressources utilisées.
 		/// </summary>
 		protected override void Dispose(bool disposing )
 		{
@@ -562,10 +562,10 @@ namespace Gfx2
 			base.Dispose (disposing);
 		}
 
-		#region Code g?n?r? par le Concepteur Windows Forms
+		#region Code généré par le Concepteur Windows Forms
 		/// <summary>
-		/// M?thode requise pour la prise en charge du concepteur - ne modifiez pas
-		/// le contenu de cette m?thode avec l'?diteur de code.
+		/// Méthode requise pour la prise en charge du concepteur - ne modifiez pas
+		/// le contenu de cette méthode avec l'éditeur de code.
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -763,7 +763,7 @@ namespace Gfx2
 		#endregion
 
 		/// <summary>
-		/// M?thode de lancement du filtre min max
+		/// Méthode de lancement du filtre min max
 		/// </summary>
 		protected void launchFilter()
 		{
@@ -773,9 +773,9 @@ namespace Gfx2
 			System.Windows.Forms.Cursor.Current=Cursors.WaitCursor;
 			if (max)//on inverse le mode dans le cas d'un algo hybride
 				trueForce=100-this.force;
-			FiltreMinMax filtre1=new FiltreMinMax(this.rayon,this.compo,trueForce,this.alpha,this.max);
-			filtre=filtre1;
-			this.courante=this.doFilter(filtre1,this.imageColors,this.originale.Width,this.originale.Height,false);
+			FiltreMinMax filtreMinMax=new FiltreMinMax(this.rayon,this.compo,trueForce,this.alpha,this.max);
+			filtre=filtreMinMax;
+			this.courante=this.doFilter(filtreMinMax,this.imageColors,this.originale.Width,this.originale.Height,false);
 			this.showImage(this.courante);
 			/***************************************/
 			// modif pour gerer le suivi de selection
@@ -794,7 +794,7 @@ namespace Gfx2
 		}
 
 		/// <summary>
-		/// M?thode associ?e aux contr?les modifiant les param?tres du filtre
+		/// Méthode associée aux contrôles modifiant les paramètres du filtre
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
