@@ -312,17 +312,17 @@ namespace Gfx2
 
 		private void centerPicBox_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
 			int cx= 0, cy= 0;
-			double temp1= 0, temp2= 0;
+			double xPourcent= 0, yPourcent= 0;
 			moving= false;
 			try {
 				// Box pixels map to -100..100 with up positive. In the 136x128 box, a click at
 				// (102, 32) gives x = (102-68)/68*100 = 50 and y = (128-32-64)/64*100 = 50.
-				temp1=(double) ((double)(mousePos.X - centerPicBox.Width/2) / (double) (centerPicBox.Width/2));
-				temp1*=100;
-				temp2= (double) ((double) (centerPicBox.Height - mousePos.Y  -centerPicBox.Height/2)/ (double) (centerPicBox.Height / 2));
-				temp2*=100;
-				cx=(int) temp1;
-				cy= (int) temp2;
+				xPourcent=(double)(mousePos.X - centerPicBox.Width/2) / (double) (centerPicBox.Width/2);
+				xPourcent*=100;
+				yPourcent= (double) (centerPicBox.Height - mousePos.Y  -centerPicBox.Height/2)/ (double) (centerPicBox.Height / 2);
+				yPourcent*=100;
+				cx=(int) xPourcent;
+				cy= (int) yPourcent;
 				
 				// A release outside the box can give values beyond ±100, so the assignment throws.
 				// The catch then ends the handler before launchFilter.

@@ -89,7 +89,7 @@ namespace Gfx2
 			
 			// Always the pixel path; unlike the blur, the wave filter has no kernel size to choose
 			// the matrix path on.
-			this.courante = doFilter(filter, this.imageColors, ((Image)this.originale).Width, ((Image)this.originale).Height, false);
+			this.courante = doFilter(filter, this.imageColors, this.originale.Width, this.originale.Height, false);
 			showImage(this.courante);
 			
 			if(GfxMainForm.SelectionOn)

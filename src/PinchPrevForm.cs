@@ -249,14 +249,14 @@ namespace Gfx2
 			// Starts from a fresh copy of bmp each call, so the previous crosshair is not kept. mp
 			// is in thumbnail coordinates.
 			if (centerPicBox.Image != null) centerPicBox.Image.Dispose();
-			centerPicBox.Image = (Image)(new Bitmap(bmp));
+			centerPicBox.Image = new Bitmap(bmp);
 			Graphics g = Graphics.FromImage(centerPicBox.Image);
-			Pen mypen = new Pen(Color.YellowGreen);
+			Pen pen = new Pen(Color.YellowGreen);
 			g.DrawImage(bmp, new Rectangle(centerPicBox.Location, new Size(centerPicBox.Width, centerPicBox.Height)));
-			g.DrawLine(mypen, new Point(0, mp.Y), new Point(centerPicBox.Width, mp.Y));
-			g.DrawLine(mypen, new Point(mp.X, 0), new Point(mp.X, centerPicBox.Height));
+			g.DrawLine(pen, new Point(0, mp.Y), new Point(centerPicBox.Width, mp.Y));
+			g.DrawLine(pen, new Point(mp.X, 0), new Point(mp.X, centerPicBox.Height));
 			centerPicBox.Invalidate();
-			mypen.Dispose();
+			pen.Dispose();
 			g.Dispose();
 		}
 
@@ -267,7 +267,7 @@ namespace Gfx2
 		private void xBar_Scroll(object sender, System.EventArgs e)
 		{
 			cX = xBar.Value;
-			xUpDown.Value = (decimal)cX;
+			xUpDown.Value = cX;
 		}
 
 		/// <summary>
@@ -287,13 +287,13 @@ namespace Gfx2
 		{
 			// Negated: bar value 30 gives cY = -30.
 			cY = -yBar.Value;
-			yUpDown.Value = (decimal)yBar.Value;
+			yUpDown.Value = yBar.Value;
 		}
 
 		private void forceBar_Scroll(object sender, System.EventArgs e)
 		{
 			force = 100 - forceBar.Value;
-			forceUpDown.Value = (decimal)forceBar.Value;
+			forceUpDown.Value = forceBar.Value;
 		}
 
 		private void xUpDown_ValueChanged(object sender, System.EventArgs e)
@@ -327,18 +327,18 @@ namespace Gfx2
 		{
 			int xTemp = 0;
 			int yTemp = 0;
-			double d_u = 0.0;
-			double d_u2 = 0.0;
+			double xPourcent = 0.0;
+			double yPourcent = 0.0;
 			// Cleared first so dragging stops even if the conversion below fails.
 			moving = false;
 			try
 			{
-				d_u = (double)(mousePos.X - centerPicBox.Width / 2) / (double)(centerPicBox.Width / 2);
-				d_u *= 100.0;
-				d_u2 = (double)(centerPicBox.Height - mousePos.Y - centerPicBox.Height / 2) / (double)(centerPicBox.Height / 2);
-				d_u2 *= 100.0;
-				xTemp = (int)d_u;
-				yTemp = (int)d_u2;
+				xPourcent = (double)(mousePos.X - centerPicBox.Width / 2) / (double)(centerPicBox.Width / 2);
+				xPourcent *= 100.0;
+				yPourcent = (double)(centerPicBox.Height - mousePos.Y - centerPicBox.Height / 2) / (double)(centerPicBox.Height / 2);
+				yPourcent *= 100.0;
+				xTemp = (int)xPourcent;
+				yTemp = (int)yPourcent;
 				// A point outside the thumbnail gives a value outside -100..100. The setter then
 				// throws and the catch skips the filter run.
 				xBar.Value = xTemp;

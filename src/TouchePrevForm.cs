@@ -208,7 +208,7 @@ namespace Gfx2
 			// The bar and the up-down share the range 1 to 50, so the decimal assignment cannot go
 			// out of range.
 			dim=dimBar.Value;
-			dimUpDown.Value=(decimal)dim;
+			dimUpDown.Value=dim;
 		}
 
 		private void texBar_Scroll(object sender, System.EventArgs e)
@@ -216,7 +216,7 @@ namespace Gfx2
 			tex=texBar.Value;
 			// texBar keeps its default maximum of 10, matching texUpDown's maximum, so the
 			// assignment stays in range.
-			texUpDown.Value=(decimal)tex;
+			texUpDown.Value=tex;
 		}
 		//////////////////////////////////////////////////
 		// gestion des liste box
