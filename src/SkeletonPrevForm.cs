@@ -282,13 +282,9 @@ namespace Gfx2
 		protected void launchFilter()
 		{
 			Cursor.Current = Cursors.WaitCursor;
-			int firstInvert = seuil;
-			bool firstbo = invertCB.Checked;
-			int firstInt = compo;
-			int firstInt2 = epaisseur;
 			FiltreSkeleton filtreSquel;
 
-			filtreSquel = new FiltreSkeleton(firstInvert, firstbo, firstInt, firstInt2, new Color[2] {colorV, colorH}, VCB.Checked, HCB.Checked);
+			filtreSquel = new FiltreSkeleton(seuil, invertCB.Checked, compo, epaisseur, new Color[2] {colorV, colorH}, VCB.Checked, HCB.Checked);
 			this.filtre = filtreSquel;
 			this.courante = doFilter(filtreSquel, imageColors, originale.Width, originale.Height, true);
 			showImage(courante);

@@ -332,7 +332,7 @@ namespace Gfx2
 			
 			// The path length minus one is used as the offset into the file path to get the
 			// texture name when load is 0.
-			string s,hack = GfxMainForm.currentDirectory + @"\textures\" , name;
+			string storeDir = GfxMainForm.currentDirectory + @"\textures\" , name;
 			string[] nom;
 			Bitmap tmp=null;
 			
@@ -344,7 +344,7 @@ namespace Gfx2
 				if ( tmp != null )
 				{
 					if ( load == 0 )
-						name = filePath.Substring( hack.Length-1 ) ;
+						name = filePath.Substring( storeDir.Length-1 ) ;
 					else 
 					{
 						nom = filePath.Split( new char[] { '/' , '\\' } , 50);
