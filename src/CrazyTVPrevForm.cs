@@ -251,7 +251,7 @@ namespace Gfx2
 		/// not trigger one filter per tick.
 		/// </summary>
 		private void bruitBar_Scroll(object sender, System.EventArgs e) {
-			bruit = (int) bruitBar.Value;
+			bruit = bruitBar.Value;
 			bruitUpDown.Value = (Decimal) bruit;
 		}
 
@@ -295,7 +295,7 @@ namespace Gfx2
 		/// fits the box.
 		/// </summary>
 		private void forceBar_Scroll(object sender, System.EventArgs e) {
-			force = (int) forceBar.Value;
+			force = forceBar.Value;
 			forceUpDown.Value = (Decimal) force;
 		}
 

@@ -71,7 +71,7 @@ namespace Gfx2
 			FiltreTouche filtretouche = new FiltreTouche(ToucheTab[curToucheIndex],dim,tex);
 			filtre=filtretouche;
 			//apply the filter for the preview form.
-			courante=(Bitmap)doFilter(filtretouche,imageColors,originale.Width,originale.Height,false);
+			courante=doFilter(filtretouche,imageColors,originale.Width,originale.Height,false);
 			showImage(courante);
 			if(GfxMainForm.SelectionOn)
 				parent.showImage(drawSelection(courante));

@@ -319,9 +319,9 @@ namespace Gfx2
 			filtre=filtrecontour;
 			//apply the filter for the preview form.
 			if(epaisseur<=20)
-				courante=(Bitmap)doFilter(filtrecontour,imageColors,originale.Width,originale.Height,false);
+				courante=doFilter(filtrecontour,imageColors,originale.Width,originale.Height,false);
 			else
-				courante=(Bitmap)doFilter(filtrecontour,imageColors,originale.Width,originale.Height,true);
+				courante=doFilter(filtrecontour,imageColors,originale.Width,originale.Height,true);
 			showImage(courante);
 			if(GfxMainForm.SelectionOn)
 				parent.showImage(drawSelection(courante));

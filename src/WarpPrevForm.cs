@@ -217,11 +217,11 @@ namespace Gfx2
 			
 			// This needs a loaded texture at curTexIndex, because TextureTab is null after
 			// CleanAllUp.
-			FiltreWarp azea = new FiltreWarp ( force , iteration , TextureTab[curTexIndex] );
+			FiltreWarp filtreWarp = new FiltreWarp ( force , iteration , TextureTab[curTexIndex] );
 			
-			filtre = azea;
+			filtre = filtreWarp;
 			
-			courante = doFilter ( azea , imageColors , originale.Width , originale.Height , true );
+			courante = doFilter ( filtreWarp , imageColors , originale.Width , originale.Height , true );
 			showImage ( courante );
 			
             if ( GfxMainForm.SelectionOn  )
