@@ -77,8 +77,8 @@ namespace Gfx2
 			ratioIni = s.Width*100.0/s.Height;
 			ratioCourant = ratioIni;
 			dontChange = true;
-			lPixUpDown.Value = (decimal)lPix;
-			hPixUpDown.Value = (decimal)hPix;
+			lPixUpDown.Value = lPix;
+			hPixUpDown.Value = hPix;
 			ratioUpDown.Value = (decimal)Math.Min(Math.Max(ratioCourant, 1), 10000);
 			dontChange = false;
 			enablePixOptions(pixelRB.Checked);
@@ -625,10 +625,10 @@ namespace Gfx2
 			// All four controls are rewritten, including the one the user just edited, so clamped
 			// values show up there too.
 			dontChange = true;
-			lPixUpDown.Value = (decimal)lPix;
-			hPixUpDown.Value = (decimal)hPix;
-			lPrcUpDown.Value = (decimal)lPrc;
-			hPrcUpDown.Value = (decimal)hPrc;
+			lPixUpDown.Value = lPix;
+			hPixUpDown.Value = hPix;
+			lPrcUpDown.Value = lPrc;
+			hPrcUpDown.Value = hPrc;
 			dontChange = false;
 			}
 
