@@ -24,7 +24,7 @@ namespace Gfx2
 		protected int	 			width;
 		protected int	 			height;
 		protected int				dontChange;
-		protected System.Drawing.Bitmap model;
+		protected System.Drawing.Bitmap carte;
 		
 		private System.ComponentModel.Container components = null;
 		private System.Windows.Forms.Button anaBut;
@@ -202,7 +202,7 @@ namespace Gfx2
 			
 			if (dontChange == 0)
 			{
-         		model = new Bitmap(width, height);
+         		carte = new Bitmap(width, height);
 		        for (i=0;i<width*height;i++)
 		        {
 		          r = imageInitiale[i];
@@ -215,9 +215,9 @@ namespace Gfx2
 		  	  else if ((r.R > 198) && (r.R <= 231)) c = Color.Orange;
 		  	  else c = Color.Yellow;
 		  	  // Inverts the x + y * width layout: with width 640, index 1300 is pixel (20, 2).
-		  	  model.SetPixel(i % width, i / width, c);
+		  	  carte.SetPixel(i % width, i / width, c);
 		        }
-			((GfxMainForm)this.MdiParent).showImage(model);
+			((GfxMainForm)this.MdiParent).showImage(carte);
 			}
 		}
 
@@ -229,7 +229,7 @@ namespace Gfx2
 			
 			if (dontChange == 0)
 			{
-         		model = new Bitmap(width, height);
+         		carte = new Bitmap(width, height);
 		        for (i=0;i<width*height;i++)
 		        {
 		          // Saturation runs from 0 to 1 and is scaled to 0-255, then truncated, so 0.5
@@ -243,9 +243,9 @@ namespace Gfx2
 		  	  else if ((r > 165) && (r <= 198)) c = Color.OrangeRed;
 		  	  else if ((r > 198) && (r <= 231)) c = Color.Orange;
 		  	  else c = Color.Yellow;
-		  	  model.SetPixel(i % width, i / width, c);
+		  	  carte.SetPixel(i % width, i / width, c);
 		        }
-			((GfxMainForm)this.MdiParent).showImage(model);
+			((GfxMainForm)this.MdiParent).showImage(carte);
 			}
 		}
 
@@ -256,7 +256,7 @@ namespace Gfx2
 			
 			if (dontChange == 0)
 			{
-         		model = new Bitmap(width, height);
+         		carte = new Bitmap(width, height);
 		        for (i=0;i<width*height;i++)
 		        {
 		          r = imageInitiale[i];
@@ -268,9 +268,9 @@ namespace Gfx2
 		  	  else if ((r.G > 165) && (r.G <= 198)) c = Color.OrangeRed;
 		  	  else if ((r.G > 198) && (r.G <= 231)) c = Color.Orange;
 		  	  else c = Color.Yellow;
-		  	  model.SetPixel(i % width, i / width, c);
+		  	  carte.SetPixel(i % width, i / width, c);
 		        }
-			((GfxMainForm)this.MdiParent).showImage(model);
+			((GfxMainForm)this.MdiParent).showImage(carte);
 			}
 		}
 
@@ -282,7 +282,7 @@ namespace Gfx2
 			
 			if (dontChange == 0)
 			{
-         		model = new Bitmap(width, height);
+         		carte = new Bitmap(width, height);
 		        for (i=0;i<width*height;i++)
 		        {
 		          // Brightness gets the same 0-255 scaling as saturation.
@@ -295,9 +295,9 @@ namespace Gfx2
 		  	  else if ((r > 165) && (r <= 198)) c = Color.OrangeRed;
 		  	  else if ((r > 198) && (r <= 231)) c = Color.Orange;
 		  	  else c = Color.Yellow;
-		  	  model.SetPixel(i % width, i / width, c);
+		  	  carte.SetPixel(i % width, i / width, c);
 		        }
-			((GfxMainForm)this.MdiParent).showImage(model);
+			((GfxMainForm)this.MdiParent).showImage(carte);
 			}
 		}
 
@@ -308,7 +308,7 @@ namespace Gfx2
 			
 			if (dontChange == 0)
 			{
-         		model = new Bitmap(width, height);
+         		carte = new Bitmap(width, height);
 		        for (i=0;i<width*height;i++)
 		        {
 		          r = imageInitiale[i];
@@ -320,9 +320,9 @@ namespace Gfx2
 		  	  else if ((r.B > 165) && (r.B <= 198)) c = Color.OrangeRed;
 		  	  else if ((r.B > 198) && (r.B <= 231)) c = Color.Orange;
 		  	  else c = Color.Yellow;
-		  	  model.SetPixel(i % width, i / width, c);
+		  	  carte.SetPixel(i % width, i / width, c);
 		        }
-			((GfxMainForm)this.MdiParent).showImage(model);
+			((GfxMainForm)this.MdiParent).showImage(carte);
 			}
 		}
 
@@ -334,7 +334,7 @@ namespace Gfx2
 			
 			if (dontChange == 0)
 			{
-         		model = new Bitmap(width, height);
+         		carte = new Bitmap(width, height);
 		        for (i=0;i<width*height;i++)
 		        {
 		          // Hue is in degrees from 0 up to 360 and is scaled to 0-255, so 180 degrees
@@ -348,9 +348,9 @@ namespace Gfx2
 		  	  else if ((r > 165) && (r <= 198)) c = Color.OrangeRed;
 		  	  else if ((r > 198) && (r <= 231)) c = Color.Orange;
 		  	  else c = Color.Yellow;
-		  	  model.SetPixel(i % width, i / width, c);
+		  	  carte.SetPixel(i % width, i / width, c);
 		        }
-			((GfxMainForm)this.MdiParent).showImage(model);
+			((GfxMainForm)this.MdiParent).showImage(carte);
 			}
 		}
 
@@ -360,9 +360,9 @@ namespace Gfx2
 
 			fp = (GfxMainForm)(this.MdiParent);
 			// Red is selected from the start without a map; applying it builds that map first.
-			if (model == null) redRB_CheckedChanged(redRB, EventArgs.Empty);
-			fp.getMainImage().setImage(model);
-			fp.setImageCourante(model);
+			if (carte == null) redRB_CheckedChanged(redRB, EventArgs.Empty);
+			fp.getMainImage().setImage(carte);
+			fp.setImageCourante(carte);
 			fp.allowUndo(true);
 			// Hide rather than Close, so the Closing handler and its filterKill call do not run,
 			// and the dialog keeps its copy of the picture.
@@ -377,7 +377,7 @@ namespace Gfx2
 			
 			if (dontChange == 0)
 			{
-         		model = new Bitmap(width, height);
+         		carte = new Bitmap(width, height);
 		        for (i=0;i<width*height;i++)
 		        {
 		          // The weights add up to 1, so the result stays within 0-255. Pure red (255, 0,
@@ -391,9 +391,9 @@ namespace Gfx2
 		  	  else if ((r > 165) && (r <= 198)) c = Color.OrangeRed;
 		  	  else if ((r > 198) && (r <= 231)) c = Color.Orange;
 		  	  else c = Color.Yellow;
-		  	  model.SetPixel(i % width, i / width, c);
+		  	  carte.SetPixel(i % width, i / width, c);
 		        }
-			((GfxMainForm)this.MdiParent).showImage(model);
+			((GfxMainForm)this.MdiParent).showImage(carte);
 			}
 		}
 
