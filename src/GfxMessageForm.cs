@@ -180,10 +180,10 @@ namespace Gfx2
                 default:
                     break;
                 case 0:
-                    GfxMainForm.PlayASound(5);
+                    GfxMainForm.PlayASound(GfxMainForm.GFX_ERREUR);
                     break;
                 case 1:
-                    GfxMainForm.PlayASound(5);
+                    GfxMainForm.PlayASound(GfxMainForm.GFX_ERREUR);
                     break;
             }
         }

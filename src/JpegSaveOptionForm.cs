@@ -224,7 +224,7 @@ namespace Gfx2
 		private void OkBut_Click(object sender, System.EventArgs e)
 		{
 			beginCompression();
-			GfxMainForm.PlayASound( 2 );
+			GfxMainForm.PlayASound( GfxMainForm.GFX_SAUVER );
 			Dispose();
 		}
 
@@ -249,7 +249,7 @@ namespace Gfx2
 
 		private void JpegSaveOptionForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			GfxMainForm.PlayASound( 2 );
+			GfxMainForm.PlayASound( GfxMainForm.GFX_SAUVER );
 		}
 	}
 }
