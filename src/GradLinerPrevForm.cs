@@ -10,7 +10,7 @@ namespace Gfx2
 	/// </summary>
 	public class GradLinerPrevForm : GfxPreviewForm
 	{
-		#region Private memebers - WindowsFormDesigner
+		#region Private members - WindowsFormDesigner
 		// ==================================================================
 		// >>>>>>>>>>>>>BEGIN WINDOWS FORM DESIGNER MANAGED CODE<<<<<<<<<<<<<
 		// ==================================================================

@@ -438,8 +438,8 @@ namespace Gfx2
 				{
 					// The rejected bitmap is disposed here because nothing else holds it.
 					nouveauBmp.Dispose();
-					GfxMessageForm bla=new GfxMessageForm();
-					bla.showNow("Désolé mais la taille de l'image ne doit pas excèder 10x10",GfxMessageForm.ErrorMessage);
+					GfxMessageForm mess=new GfxMessageForm();
+					mess.showNow("Désolé mais la taille de l'image ne doit pas excèder 10x10",GfxMessageForm.ErrorMessage);
 
 				}
 			}

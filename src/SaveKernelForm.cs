@@ -112,7 +112,7 @@ namespace Gfx2
 			}
 			else
 			{
-				//on l'appelle avec le m&ecirc;me nom que kernel
+				//on l'appelle avec le même nom que kernel
 				kernelForm.saveKernel(nomKernel+".ker");
 				// Hiding rather than closing leaves the form and nomKernel available to the
 				// caller.
