@@ -252,7 +252,7 @@ namespace Gfx2
 		/// </summary>
 		private void bruitBar_Scroll(object sender, System.EventArgs e) {
 			bruit = bruitBar.Value;
-			bruitUpDown.Value = (Decimal) bruit;
+			bruitUpDown.Value = bruit;
 		}
 
 		/// <summary>
@@ -296,7 +296,7 @@ namespace Gfx2
 		/// </summary>
 		private void forceBar_Scroll(object sender, System.EventArgs e) {
 			force = forceBar.Value;
-			forceUpDown.Value = (Decimal) force;
+			forceUpDown.Value = force;
 		}
 
 		private void forceBar_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
